@@ -773,6 +773,8 @@ public class menuScript : MonoBehaviour
 
   public void MusicClick ()
   {
+    SoundEffectsHelper.Instance.MakeClick();
+    levelScript.levelInstance.SwitchMusic();
   }
 
   public void SaveClick (Text saveText)

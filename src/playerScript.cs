@@ -409,6 +409,28 @@ public class playerScript : MonoBehaviour {
 			isTutFinish = true;
 		}
 
+		// Ice breaks only when she hits it faster than maxSpeed, which a direct ripple boost gives.
+		if(other.tag.StartsWith("ice") && _thisRB.velocity.magnitude > maxSpeed) {
+			if(other.tag == "ice1") {
+				menuScript.menuInstance.isBroken1 = true;
+			}
+			else if(other.tag == "ice2") {
+				menuScript.menuInstance.isBroken2 = true;
+			}
+			else if(other.tag == "ice3") {
+				menuScript.menuInstance.isBroken3 = true;
+			}
+			else if(other.tag == "ice4") {
+				menuScript.menuInstance.isBroken4 = true;
+			}
+			else if(other.tag == "ice5") {
+				menuScript.menuInstance.isBroken5 = true;
+			}
+			else if(other.tag == "ice6") {
+				menuScript.menuInstance.isBroken6 = true;
+			}
+		}
+
 	}
 
 	/// <summary>
