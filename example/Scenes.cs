@@ -245,18 +245,18 @@ public static class Scenes
 
 	// ---- play scenes: the pieces
 
-	static GameObject Swan(float x, float y, float drag = 1.75f)
+	static GameObject Swan(float x, float y, float drag = 1.75f, float r = 0.3f)
 	{
 		GameObject g = Obj("swan", x, y, "Player");
 		g.AddComponent<playerScript>();
 		Body(g, drag);
-		Circle(g, 0.3f, false);
+		Circle(g, r, false);
 		Obj("trail", 0, 0, null, g).AddComponent<ParticleSystem>();
 		return g;
 	}
 
 	// A mover wanders (up and down, never quite off the water) or, held (isStat), drifts only in currents.
-	static followScript Cyg(float x, float y, bool mover = false, bool held = false)
+	static followScript Cyg(float x, float y, bool mover = false, bool held = false, float drag = 1.5f)
 	{
 		GameObject g = Obj("cygnet", x, y, "goal");
 		followScript f = g.AddComponent<followScript>();
@@ -267,7 +267,7 @@ public static class Scenes
 		{
 			f.isMover = true;
 			g.AddComponent<goalScript>().isStat = held;
-			Body(g, 1.5f);
+			Body(g, drag);
 			g.AddComponent<TrailRenderer>();
 		}
 		return f;
@@ -342,14 +342,16 @@ public static class Scenes
 				break;
 			case 3: Swan(-1.5f, 0); Cyg(0.5f, 0); break;
 			case 4:   // ripples at (-3.75, 0.8) then (3.25, 0.8); done when she stops past x -0.3
-				Swan(-2.6f, 0.8f, 1f);
+				// The second ripple reaches 1.6 units and always turns her back: only a wide, light
+				// swan reaches it and stops short of the mark (second tap 0.35-0.55 s after the first).
+				Swan(-2.7f, 0.8f, 0.3f, 0.7f);
 				Obj("finger1", -3.6f, 0.8f, "finger1"); Obj("finger2", 3f, 0.8f, "finger2");
 				Box(Obj("tut4_end", 2.4f, 0.8f, "tut4_end"), 5.4f, 3f);
 				break;
 			case 5:   // first ripple at (-4.5, 1.15), the second where tapped, round the corner
 				Swan(-3.5f, 1.15f);
-				Obj("finger1", -4.2f, 1.15f, "finger1"); Obj("finger2", -0.5f, 1.6f, "finger2");
-				Cyg(0.2f, -0.2f);
+				Obj("finger1", -4.2f, 1.15f, "finger1"); Obj("finger2", -1.7f, 1.6f, "finger2");
+				Cyg(-1f, -1.2f);
 				break;
 			case 6:   // a current carries her on to the cygnet
 				Swan(-1.5f, 0); Current("current2", 2.25f, 0, 5.5f, 1.6f); Cyg(2.5f, 0);
@@ -388,7 +390,7 @@ public static class Scenes
 		for (int i = 0; i < count; i++)
 		{
 			float y = n == 47 ? 1.5f : rows[Math.Min(i / 6, 4)];
-			followScript f = Cyg(-1.4f + 1.1f * (i % 6), y, Mover(n, i, count), n == 47);
+			followScript f = Cyg(-1.4f + 1.1f * (i % 6), y, Mover(n, i, count), n == 47, n == 61 ? 2.5f : 1.5f);
 			if (i == count - 1) { f.isGold1 = n == 15; f.isGold2 = n == 35; f.isGold3 = n == 55; }
 		}
 		if (n == 47) Current("current2", 0, 1.5f, 10f, 1.2f);   // carries its cygnets off the right edge

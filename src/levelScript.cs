@@ -362,9 +362,8 @@ public class levelScript : MonoBehaviour
         cygCounts.Add(18);
         allCyg.Add(18);
 
-        // 75 - 10 gives 65 best-result slots. The par lists hold 66 entries because of the
-        // placeholder at index 0, so a best-result index is one less than the matching par index.
-        for(int i = 0; i < 75-firstLevel; i++)
+        // One best-result slot for each of the 66 par entries, so a level number indexes both.
+        for(int i = 0; i <= 75-firstLevel; i++)
 		{
 			// A maxLevel of 0 is treated as no save yet, and the best-result lists are filled with
 			// zeros instead of read from SaveData.
@@ -401,7 +400,7 @@ public class levelScript : MonoBehaviour
 
     /// <summary>
     /// Saves only the best-result slot for the menu's current levelNumber. That number must be
-    /// below 65 to fit both the best-result lists and the SaveData arrays.
+    /// 65 or below to fit both the best-result lists and the SaveData arrays.
     /// </summary>
     public void RippleSave()
     {
@@ -439,8 +438,8 @@ public class levelScript : MonoBehaviour
         SaveData.isG2Unlock = this.isGold2Caught;
         SaveData.isG3Unlock = this.isGold3Caught;
 
-        // 65 matches the number of best-result slots created in Start.
-        for (int i = 0; i < 65; i++) 
+        // 66 matches the number of best-result slots created in Start.
+        for (int i = 0; i < 66; i++) 
         {
             levelInstance.bestCounts[i] = 0;
             levelInstance.bestTimes[i] = 0f;

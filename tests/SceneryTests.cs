@@ -1,0 +1,84 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Job 7 (currents, ice and scenery).
+public class SceneryTests : Play
+{
+	static GameObject Ice => GameObject.FindWithTag("ice1");
+
+	[Fact]
+	public void FastHitBreaksIceAndFreesItsRock()
+	{
+		Play_("level_3-1");
+		rockScript held = Component<rockScript>();
+		Vector3 rockAt = held.transform.position;
+		Quaternion piece = Component<rotateScript>().transform.rotation;
+		Push(1f);
+		Assert.True(Menu.isBroken1);
+		Game.Wait(1f);
+		Assert.Null(Ice);
+		Game.Wait(2f);
+		Assert.NotEqual(rockAt, held.transform.position);
+		Assert.NotEqual(piece.eulerAngles, Component<rotateScript>().transform.rotation.eulerAngles);
+	}
+
+	[Fact]
+	public void SlowTouchLeavesIceWhole()
+	{
+		Play_("level_3-1");
+		Swan.position = new Vector3(-4.4f, 0, 0);
+		Game.Tap(-5.9f, 0);
+		Game.Wait(2f);
+		Assert.True(Swan.position.x > -2.4f);   // she reached the ice
+		Assert.False(Menu.isBroken1);
+		Assert.NotNull(Ice);
+	}
+
+	[Fact]
+	public void CurrentPushesTheSwanAndLeaves()
+	{
+		Play_("level_2-1");
+		Swan.position = new Vector3(-3, 1.8f, 0);
+		Game.Wait(1f);
+		Assert.True(Swan.position.x > -2.6f);
+		leafScript leaf = Component<leafScript>();
+		Vector3 at = leaf.transform.position;
+		Game.Wait(0.5f);
+		Assert.NotEqual(at, leaf.transform.position);
+	}
+
+	[Fact]
+	public void StoppingCurrentSwitchesOffAndOn()
+	{
+		Play_("level_2-10");   // stop time 3 s, stop count 1
+		BoxCollider2D box = GameObject.FindWithTag("current2").GetComponent<BoxCollider2D>();
+		Assert.True(box.enabled && Menu.isCur2Move);
+		Game.Wait(0.6f);
+		Assert.False(box.enabled || Menu.isCur2Move);
+		Game.Wait(2.8f);
+		Assert.True(box.enabled && Menu.isCur2Move);
+		Game.Wait(3.5f);
+		Assert.False(box.enabled);
+	}
+
+	[Fact]
+	public void BubblesRiseFishWanderRocksGoBackAndForth()
+	{
+		Game.Load("level_1-4");
+		Game.Wait(0.2f);
+		bubbleScript bubble = Component<bubbleScript>();
+		Assert.True(bubble.transform.position.y < 6);
+		GameObject fish = Component<fishScript>().gameObject;
+		Vector3 fishAt = fish.transform.position;
+		Game.Wait(1.5f);
+		Assert.Null(Component<bubbleScript>());
+		Assert.NotEqual(fishAt, fish.transform.position);
+
+		Transform rock = Component<rockScript>().transform;
+		Game.Wait(1.3f);
+		Assert.True(rock.position.x > 1.9f);   // the far end after 3 s
+		Game.Wait(3f);
+		Assert.True(rock.position.x < -1.9f);  // and back
+	}
+}
