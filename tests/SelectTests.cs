@@ -82,16 +82,7 @@ public class SelectTests : Play
 		Assert.False(Tile(40).isOk);
 
 		// ribbons: 10 levels with all three = 30, enough for tile 61 only
-		Start();
-		Reached(10);
-		for (int i = 1; i <= 10; i++)
-		{
-			Level.bestCyg[i] = Level.allCyg[i];
-			Level.bestCounts[i] = Level.tapCounts[i];
-			Level.bestTimes[i] = Level.levelTimes[i];
-		}
-		inputScript.mapChoice = 4;
-		Game.Load("level_select");
+		AllRibbons(10, 10);
 		Assert.False(Tile(11).isOk);
 		Assert.True(Tile(61).isOk);
 		Assert.False(Tile(62).isOk);
@@ -100,9 +91,19 @@ public class SelectTests : Play
 		Assert.True(Shown("10 more ribbons\nrequired"));
 
 		// 72 ribbons open the last bonus tile, which then shows its own ribbon
+		AllRibbons(61, 24);
+		Assert.True(Tile(65).isOk);
+		Game.Tap(0, 0);
+		Game.Wait(2.5f);
+		Assert.False(Tile(65).transform.Find("ribbon_red").gameObject.activeSelf);
+	}
+
+	// A fresh start with every ribbon of the first levels, on the bonus page of level select.
+	void AllRibbons(int maxLevel, int levels)
+	{
 		Start();
-		Reached(61);
-		for (int i = 1; i <= 24; i++)
+		Reached(maxLevel);
+		for (int i = 1; i <= levels; i++)
 		{
 			Level.bestCyg[i] = Level.allCyg[i];
 			Level.bestCounts[i] = Level.tapCounts[i];
@@ -110,10 +111,6 @@ public class SelectTests : Play
 		}
 		inputScript.mapChoice = 4;
 		Game.Load("level_select");
-		Assert.True(Tile(65).isOk);
-		Game.Tap(0, 0);
-		Game.Wait(2.5f);
-		Assert.False(Tile(65).transform.Find("ribbon_red").gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -23,11 +23,6 @@ namespace UnityEngine
 		public override string ToString() => name;
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform t = original is GameObject g ? g.transform : ((Component)(Object)original).transform;
-			return Engine.Clone(original, t.position, t.rotation);
-		}
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 		public static void DontDestroyOnLoad(Object obj)
@@ -44,7 +39,6 @@ namespace UnityEngine
 		internal readonly List<Component> comps = new List<Component>();
 		public readonly Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -65,10 +59,9 @@ namespace UnityEngine
 			Engine.Refresh(this);
 		}
 
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(Type type)
+		public T AddComponent<T>() where T : Component, new()
 		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			T c = new T();
 			c.Attach(this);
 			comps.Add(c);
 			Engine.Refresh(this);
@@ -158,15 +151,13 @@ namespace UnityEngine
 		internal bool awoken, started, live;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 		public void Invoke(string method, float time) => Engine.AddInvoke(this, method, time, -1f);
 		public void InvokeRepeating(string method, float time, float repeatRate) => Engine.AddInvoke(this, method, time, repeatRate);
 		public void CancelInvoke(string method) => Engine.CancelInvoke(this, method);
-		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public static void print(object message) => Debug.Log(message);
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform par;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -193,14 +184,12 @@ namespace UnityEngine
 		internal void Adopt(Transform p) { par = p; p.children.Add(this); }
 
 		public Transform root => par == null ? this : par.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public Transform Find(string n)
 		{
 			foreach (Transform c in children) if (c.gameObject.name == n) return c;
 			return null;
 		}
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public Vector3 lossyScale => par == null ? localScale : Vector3.Scale(par.lossyScale, localScale);
 		public Quaternion rotation
@@ -222,7 +211,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 		// Moves in local space: the translation is turned by the rotation.
 		public void Translate(Vector3 t) => position = position + rotation * t;

@@ -54,9 +54,7 @@ namespace UnityEngine
 		internal Vector2 Half { get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2); } }
 	}
 
-	public class Collider : Behaviour { }
-
-	public class BoxCollider : Collider
+	public class BoxCollider : Behaviour
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
@@ -69,10 +67,9 @@ namespace UnityEngine
 
 		internal static void Reset() { ignored.Clear(); touching.Clear(); }
 
-		public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore = true)
+		public static void IgnoreCollision(Collider2D a, Collider2D b)
 		{
-			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-			else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+			ignored.Add((a, b)); ignored.Add((b, a));
 		}
 
 		internal static void Step(float dt)
@@ -179,8 +176,7 @@ namespace UnityEngine
 					float dist = Math.Max(0, min.z - o.z);
 					if (dist >= best) continue;
 					best = dist;
-					hit.transform = t; hit.collider = b; hit.distance = dist;
-					hit.point = new Vector3(o.x, o.y, o.z + dist);
+					hit.transform = t;
 				}
 			}
 			return hit.transform != null;
