@@ -29,6 +29,18 @@ public class LevelTests : Play
 	}
 
 	[Fact]
+	public void CaughtCygnetsFollowInAChain()
+	{
+		Play_("level_1-2");
+		CatchAll();
+		Swan.position = new Vector3(3, -2, 0);
+		Game.Wait(4f);
+		Transform first = GameObject.FindWithTag("1").transform, second = GameObject.FindWithTag("2").transform;
+		Assert.True(Vector3.Distance(first.position, Swan.position) < 1f);
+		Assert.True(Vector3.Distance(second.position, first.position) < 1f);
+	}
+
+	[Fact]
 	public void FinishedLevelIsSavedAndReadBackOnTheNextStart()
 	{
 		Play_("level_1-1");
@@ -119,6 +131,22 @@ public class LevelTests : Play
 		Assert.Equal(3, Level.maxLevel);
 		Assert.Contains("1 of 3 cygnets found", Menu.blueText);
 		Assert.True(Menu.isLevelOver);
+	}
+
+	[Fact]
+	public void MoversInTheLevelBoxFailTheLevelOnceAllAre()
+	{
+		Play_("level_3-7");   // 3 movers
+		GameObject[] movers = GameObject.FindGameObjectsWithTag("goal");
+		GameObject box = Engine.Objects.First(g => g.name == "levelBox" && g.transform.position.x > 5);
+		for (int i = 0; i < movers.Length; i++)
+		{
+			Assert.False(playerScript.isDead);
+			movers[i].transform.position = box.transform.position;
+			Game.Wait(0.1f);
+		}
+		Assert.True(playerScript.isDead);
+		Assert.Equal(movers.Length, Menu.bonusNum);
 	}
 
 	[Fact]

@@ -12,14 +12,15 @@ public class SceneryTests : Play
 	{
 		Play_("level_3-1");
 		rockScript held = Component<rockScript>();
-		Vector3 rockAt = held.transform.position;
 		Quaternion piece = Component<rotateScript>().transform.rotation;
 		Push(1f);
 		Assert.True(Menu.isBroken1);
 		Game.Wait(1f);
 		Assert.Null(Ice);
 		Game.Wait(2f);
-		Assert.NotEqual(rockAt, held.transform.position);
+		Assert.Equal(held.finishPos, held.transform.position);
+		Game.Wait(2.5f);
+		Assert.Equal(held.finishPos, held.transform.position);   // it moves once
 		Assert.NotEqual(piece.eulerAngles, Component<rotateScript>().transform.rotation.eulerAngles);
 	}
 
@@ -36,7 +37,7 @@ public class SceneryTests : Play
 	}
 
 	[Fact]
-	public void CurrentPushesTheSwanAndLeaves()
+	public void CurrentPushesTheSwanLeavesAndIce()
 	{
 		Play_("level_2-1");
 		Swan.position = new Vector3(-3, 1.8f, 0);
@@ -46,6 +47,13 @@ public class SceneryTests : Play
 		Vector3 at = leaf.transform.position;
 		Game.Wait(0.5f);
 		Assert.NotEqual(at, leaf.transform.position);
+
+		Start();
+		Play_("level_3-7");   // ice and a current pushing right
+		Ice.transform.position = GameObject.FindWithTag("current2").transform.position;
+		float x = Ice.transform.position.x;
+		Game.Wait(1f);
+		Assert.True(Ice.transform.position.x > x + 0.1f);
 	}
 
 	[Fact]

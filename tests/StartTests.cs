@@ -14,6 +14,8 @@ public class StartTests : Play
 		Assert.Equal("logo", Scene);
 		Game.Wait(0.3f);
 		Assert.Equal("story", Scene);
+		Game.Wait(1.5f);
+		Assert.Equal("story", Scene);
 
 		SaveData.scoreLevel = 3;
 		SaveLoad.Save();
