@@ -10,7 +10,7 @@ public class BossTests : Play
 	[Fact]
 	public void FirstBossRocksAndPlantsUntilTheBrotherIsBack()
 	{
-		Play_("level_1-20");
+		StartPlay("level_1-20");
 		Assert.True(Shown("CATCH AODH!") || Menu.isLevelPlay);
 		Swan.position = new Vector3(-4.5f, 2.3f, 0);   // out of the rocks' way
 		Game.Wait(0.6f);
@@ -35,7 +35,7 @@ public class BossTests : Play
 	[Fact]
 	public void SecondBossSpawnsEveryFourAndAHalfSeconds()
 	{
-		Play_("level_2-20");
+		StartPlay("level_2-20");
 		Swan.position = new Vector3(-4.5f, 3.3f, 0);
 		Game.Wait(10.2f);
 		Assert.Equal(3, Spawned("rock2").Length + Spawned("rock3").Length);
@@ -44,7 +44,7 @@ public class BossTests : Play
 	[Fact]
 	public void BlackSwanLosesALifeAHitAndSinksAtNone()
 	{
-		Play_("level_3-20");
+		StartPlay("level_3-20");
 		GameObject boss = GameObject.FindWithTag("boss");
 		bossScript b = boss.GetComponent<bossScript>();
 		GameObject rock = GameObject.FindGameObjectsWithTag("fail").First(g => g.transform.position.y > 2);
@@ -65,7 +65,7 @@ public class BossTests : Play
 	[Fact]
 	public void TouchingTheBlackSwanKillsAndReloads()
 	{
-		Play_("level_3-20");
+		StartPlay("level_3-20");
 		Vector3 at = GameObject.FindWithTag("boss").transform.position;
 		Game.Wait(1f);
 		Assert.NotEqual(at, GameObject.FindWithTag("boss").transform.position);   // it lunged
@@ -78,7 +78,7 @@ public class BossTests : Play
 	[Fact]
 	public void BonusRipplePushesBothSwansAndAllCygnetsEndIt()
 	{
-		Play_("bonus_1");
+		StartPlay("bonus_1");
 		GameObject[] swans = GameObject.FindGameObjectsWithTag("Player");
 		Vector3 a = swans[0].transform.position, b = swans[1].transform.position;
 		Game.Tap(-4f, -0.75f);

@@ -31,7 +31,7 @@ public class LevelTests : Play
 	[Fact]
 	public void CaughtCygnetsFollowInAChain()
 	{
-		Play_("level_1-2");
+		StartPlay("level_1-2");
 		CatchAll();
 		Swan.position = new Vector3(3, -2, 0);
 		Game.Wait(4f);
@@ -43,7 +43,7 @@ public class LevelTests : Play
 	[Fact]
 	public void FinishedLevelIsSavedAndReadBackOnTheNextStart()
 	{
-		Play_("level_1-1");
+		StartPlay("level_1-1");
 		Push(4f);
 		Assert.True(File.Exists(SaveLoad.currentFilePath));
 		Start();
@@ -51,6 +51,35 @@ public class LevelTests : Play
 		Assert.Equal(1, Level.bestCounts[1]);
 		Assert.Equal(1, Level.bestCyg[1]);
 		Assert.True(Level.bestTimes[1] > 0);
+
+		StartPlay("level_1-15");   // the chapter's golden cygnet
+		CatchAll();
+		Start();
+		Assert.True(Level.isGold1Caught);
+		Assert.Equal(16, Level.maxLevel);
+	}
+
+	[Fact]
+	public void ReplayKeepsChallengesAndLevelSelectOpensTheChapter()
+	{
+		Game.Load("level_1-2");
+		Game.Wait(1f);
+		Press("turn on\nchallenges");
+		Game.Tap(0, -2);
+		Game.Wait(0.7f);
+		CatchAll();
+		Game.Wait(6f);
+		Press("REPLAY");
+		Game.Wait(3f);
+		Assert.True(levelScript.isChallenge);
+		Assert.True(Shown("GOAL\t 4"));
+
+		Game.Load("level_2-5");
+		Game.Wait(1f);
+		Press("LEVEL\nSELECt");
+		Game.Wait(0.1f);
+		Assert.Equal("level_select", Scene);
+		Assert.Equal(2, inputScript.mapChoice);
 	}
 
 	[Fact]
@@ -64,7 +93,7 @@ public class LevelTests : Play
 		{
 			Start();
 			Level.bestCounts[2] = best;
-			Play_("level_1-2");
+			StartPlay("level_1-2");
 			inputScript.tapCount = taps;
 			CatchAll();
 			Assert.Equal(text, Menu.greenText);
@@ -84,7 +113,7 @@ public class LevelTests : Play
 		{
 			Start();
 			Level.bestTimes[2] = best;
-			Play_("level_1-2");
+			StartPlay("level_1-2");
 			Menu.challengTime = secs;
 			playerScript.isOver = true;   // the clock stops
 			CatchAll();
@@ -113,7 +142,7 @@ public class LevelTests : Play
 	[Fact]
 	public void DeathWithTooFewCygnetsReloadsAndWithEnoughPasses()
 	{
-		Play_("level_1-2");   // 3 cygnets, at least 1
+		StartPlay("level_1-2");   // 3 cygnets, at least 1
 		Swan.position = GameObject.FindWithTag("fail").transform.position;
 		Game.Wait(2f);
 		Assert.True(AutoFade.inst.Fading);
@@ -122,7 +151,7 @@ public class LevelTests : Play
 		Assert.Equal(2, Level.maxLevel);
 		Assert.Equal(1, levelScript.isSkip);
 
-		Play_("level_1-2");
+		StartPlay("level_1-2");
 		Swan.position = GameObject.FindGameObjectsWithTag("goal")[0].transform.position;
 		Game.Wait(0.1f);
 		Swan.position = GameObject.FindWithTag("fail").transform.position;
@@ -136,7 +165,7 @@ public class LevelTests : Play
 	[Fact]
 	public void MoversInTheLevelBoxFailTheLevelOnceAllAre()
 	{
-		Play_("level_3-7");   // 3 movers
+		StartPlay("level_3-7");   // 3 movers
 		GameObject[] movers = GameObject.FindGameObjectsWithTag("goal");
 		GameObject box = Engine.Objects.First(g => g.name == "levelBox" && g.transform.position.x > 5);
 		for (int i = 0; i < movers.Length; i++)
@@ -196,7 +225,7 @@ public class LevelTests : Play
 	[Fact]
 	public void BossQuotaOnTheWinScreen()
 	{
-		Play_("level_1-19");
+		StartPlay("level_1-19");
 		CatchAll();
 		Game.Wait(4f);
 		Assert.True(Shown(" more\ncygnets needed"));

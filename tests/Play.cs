@@ -67,7 +67,7 @@ public abstract class Play : IDisposable
 	protected static bool Shown(string text) => System.Linq.Enumerable.Any(Engine.Drawn, d => d.kind == "label" && d.alpha > 0 && d.text != null && d.text.Contains(text));
 
 	// Loads a level and taps its card to start play.
-	protected static void Play_(string level)
+	protected static void StartPlay(string level)
 	{
 		Game.Load(level);
 		Game.Wait(1f);

@@ -10,7 +10,7 @@ public class SceneryTests : Play
 	[Fact]
 	public void FastHitBreaksIceAndFreesItsRock()
 	{
-		Play_("level_3-1");
+		StartPlay("level_3-1");
 		rockScript held = Component<rockScript>();
 		Quaternion piece = Component<rotateScript>().transform.rotation;
 		Push(1f);
@@ -27,7 +27,7 @@ public class SceneryTests : Play
 	[Fact]
 	public void SlowTouchLeavesIceWhole()
 	{
-		Play_("level_3-1");
+		StartPlay("level_3-1");
 		Swan.position = new Vector3(-4.4f, 0, 0);
 		Game.Tap(-5.9f, 0);
 		Game.Wait(2f);
@@ -39,7 +39,7 @@ public class SceneryTests : Play
 	[Fact]
 	public void CurrentPushesTheSwanLeavesAndIce()
 	{
-		Play_("level_2-1");
+		StartPlay("level_2-1");
 		Swan.position = new Vector3(-3, 1.8f, 0);
 		Game.Wait(1f);
 		Assert.True(Swan.position.x > -2.6f);
@@ -49,7 +49,7 @@ public class SceneryTests : Play
 		Assert.NotEqual(at, leaf.transform.position);
 
 		Start();
-		Play_("level_3-7");   // ice and a current pushing right
+		StartPlay("level_3-7");   // ice and a current pushing right
 		Ice.transform.position = GameObject.FindWithTag("current2").transform.position;
 		float x = Ice.transform.position.x;
 		Game.Wait(1f);
@@ -59,7 +59,7 @@ public class SceneryTests : Play
 	[Fact]
 	public void StoppingCurrentSwitchesOffAndOn()
 	{
-		Play_("level_2-10");   // stop time 3 s, stop count 1
+		StartPlay("level_2-10");   // stop time 3 s, stop count 1
 		BoxCollider2D box = GameObject.FindWithTag("current2").GetComponent<BoxCollider2D>();
 		Assert.True(box.enabled && Menu.isCur2Move);
 		Game.Wait(0.6f);
