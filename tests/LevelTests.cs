@@ -74,12 +74,18 @@ public class LevelTests : Play
 		Assert.True(levelScript.isChallenge);
 		Assert.True(Shown("GOAL\t 4"));
 
-		Game.Load("level_2-5");
-		Game.Wait(1f);
-		Press("LEVEL\nSELECt");
-		Game.Wait(0.1f);
+		OnCard("level_2-5", "LEVEL\nSELECt");
 		Assert.Equal("level_select", Scene);
 		Assert.Equal(2, inputScript.mapChoice);
+	}
+
+	// Loads a level and touches a button of its card.
+	static void OnCard(string level, string button)
+	{
+		Game.Load(level);
+		Game.Wait(1f);
+		Press(button);
+		Game.Wait(0.1f);
 	}
 
 	[Fact]
@@ -196,28 +202,21 @@ public class LevelTests : Play
 		{
 			Start();
 			Reached(61);
-			Game.Load("level_" + (1 + (level - 1) / 20) + "-" + (1 + (level - 1) % 20));
-			Game.Wait(1f);
-			Press("NEXT");
+			OnCard("level_" + (1 + (level - 1) / 20) + "-" + (1 + (level - 1) % 20), "NEXT");
 			WaitFor("story");
 			Assert.Equal(counter, levelScript.storyCounter);
 		}
 
 		Start();
 		Reached(61);
-		Game.Load("level_1-19");
-		Game.Wait(1f);
-		Press("NEXT");
-		Game.Wait(0.1f);
+		OnCard("level_1-19", "NEXT");
 		Assert.Equal("level_select", Scene);
 		Assert.Equal(1, inputScript.mapChoice);
 
 		Start();
 		Reached(61);
 		for (int i = 1; i <= 19; i++) Level.bestCyg[i] = 3;   // 57 cygnets
-		Game.Load("level_1-19");
-		Game.Wait(1f);
-		Press("NEXT");
+		OnCard("level_1-19", "NEXT");
 		WaitFor("story");
 		Assert.Equal(8, levelScript.storyCounter);
 	}
