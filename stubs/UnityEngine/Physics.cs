@@ -102,9 +102,6 @@ namespace UnityEngine
 					if (!touching.Contains((a, b))) Send("OnTriggerEnter2D", a, b);
 					Send("OnTriggerStay2D", a, b);
 				}
-			foreach (var p in touching)
-				if (!now.Contains(p) && p.Item1 && p.Item2 && p.Item1.gameObject.activeInHierarchy && p.Item2.gameObject.activeInHierarchy)
-					Send("OnTriggerExit2D", p.Item1, p.Item2);
 			touching = now;
 		}
 
