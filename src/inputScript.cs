@@ -228,7 +228,7 @@ public class inputScript : MonoBehaviour
 				}
 				else if (menuScript.menuInstance.isMenu)
 				{
-					if (!menuScript.menuInstance.isSettings)
+					if (!menuScript.menuInstance.isSettings && !runScript.isSettings)
 					{
 						// The centre top area is excluded, and play only starts once the "gdpr"
 						// pref is non-zero.

@@ -766,8 +766,8 @@ public class menuScript : MonoBehaviour
         return;
     }
 
-    SoundEffectsHelper.Instance.MakeClick();
     levelScript.levelInstance.isSoundEffectsOff = false;
+    SoundEffectsHelper.Instance.MakeClick();
     soundText.text = "Turn Sound Off";
   }
 

@@ -264,7 +264,7 @@ public class playerScript : MonoBehaviour {
 				if ((menuScript.menuInstance.levelNumber == 20 || menuScript.menuInstance.levelNumber == 40) && thisPlayer != null) {
 					thisPlayer.enabled = true;
 				}
-				if(_scene.buildIndex < 75) {
+				if(_scene.buildIndex <= 75) {
 					foreach(Collider2D col in playerCol) {
 						col.enabled = false;
 					}

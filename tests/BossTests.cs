@@ -78,7 +78,8 @@ public class BossTests : Play
 	[Fact]
 	public void BonusRipplePushesBothSwansAndAllCygnetsEndIt()
 	{
-		StartPlay("bonus_1");
+		Reached(61);
+		StartPlay("bonus_5");
 		GameObject[] swans = GameObject.FindGameObjectsWithTag("Player");
 		Vector3 a = swans[0].transform.position, b = swans[1].transform.position;
 		Game.Tap(-4f, -0.75f);
@@ -86,7 +87,8 @@ public class BossTests : Play
 		Assert.True(swans[0].transform.position.x > a.x && swans[1].transform.position.x > b.x);
 		CatchAll();
 		Assert.True(Menu.bonOver);
-		Assert.Equal(8, Level.bestCyg[61]);
 		Assert.True(Menu.isLevelOver);
+		Start();   // saved
+		Assert.Equal(18, Level.bestCyg[65]);
 	}
 }

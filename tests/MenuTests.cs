@@ -103,7 +103,7 @@ public class MenuTests : Play
 		Assert.True(Level.isMusicOff);
 		Game.Press("MusicClick");
 		Assert.True(music.isPlaying);
-		Assert.Equal(2, lines.Count(l => l == "sound: click"));
+		Assert.Equal(3, lines.Count(l => l == "sound: click"));   // sound on, music off, music on
 	}
 
 	[Fact]
@@ -151,6 +151,7 @@ public class MenuTests : Play
 	[Fact]
 	public void SlidePanelButtons()
 	{
+		Reached(1);
 		ToMenu();
 		runScript run = Component<runScript>();
 		runScript.isSlideRight = true;
@@ -175,11 +176,15 @@ public class MenuTests : Play
 		Assert.Equal(9, Level.maxLevel);
 		Press("are you sure");
 		Assert.Equal(0, Level.maxLevel);
+		Game.Wait(3.5f);
+		Assert.Equal("menu", Scene);   // the panel's taps start no game
 
 		runScript.isSlideLeft = true;
 		Game.Wait(0.1f);
 		Assert.False(run.slideBut.activeSelf);
 		Game.Wait(0.6f);
 		Assert.Equal(new Vector3(15, 0, 0), run.transform.position);
+		Game.Tap(0, -2);
+		WaitFor("level_1-1");
 	}
 }
