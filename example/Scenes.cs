@@ -293,7 +293,7 @@ public static class Scenes
 		Box(g, w, h);
 		spawnScript s = g.AddComponent<spawnScript>();
 		s.isCurrent = true;
-		s.backBubble = Pre("leaf", l => { l.AddComponent<leafScript>(); l.AddComponent<Rigidbody>(); });
+		s.backBubble = Pre("leaf", l => { l.AddComponent<leafScript>().isCurrent2 = tag == "current2"; l.AddComponent<Rigidbody>(); });   // leaves run along the current
 		s.minX = x - w / 2; s.maxX = x + w / 2; s.minY = y - h / 2; s.maxY = y + h / 2;
 		return s;
 	}
@@ -394,7 +394,7 @@ public static class Scenes
 			if (i == count - 1) { f.isGold1 = n == 15; f.isGold2 = n == 35; f.isGold3 = n == 55; }
 		}
 		if (n == 47) Current("current2", 0, 1.5f, 10f, 1.2f);   // carries its cygnets off the right edge
-		if (n > 40 && n < 60) Ice(-2f, 0);
+		if (n > 40 && n < 60) Ice(-2f, n == 47 ? 1.5f : 0);   // level_3-7's sits in its current
 		GameObject rock = Hazard(n > 60 ? -4.5f : -2f, 2.8f);
 		if (n <= 40 && n % 4 == 0) Rock(rock, 2f, 2.8f, 3f);
 	}

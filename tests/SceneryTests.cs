@@ -45,12 +45,12 @@ public class SceneryTests : Play
 		Assert.True(Swan.position.x > -2.6f);
 		leafScript leaf = Component<leafScript>();
 		Vector3 at = leaf.transform.position;
-		Game.Wait(0.5f);
-		Assert.NotEqual(at, leaf.transform.position);
+		Game.Wait(0.2f);
+		Assert.NotEqual(at.x, leaf.transform.position.x);   // along the current, not down
+		Assert.Equal(at.y, leaf.transform.position.y);
 
 		Start();
-		StartPlay("level_3-7");   // ice and a current pushing right
-		Ice.transform.position = GameObject.FindWithTag("current2").transform.position;
+		StartPlay("level_3-7");   // ice in a current pushing right
 		float x = Ice.transform.position.x;
 		Game.Wait(1f);
 		Assert.True(Ice.transform.position.x > x + 0.1f);
