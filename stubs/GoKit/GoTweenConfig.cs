@@ -22,33 +22,23 @@ public class GoTweenConfig
         return this;
     }
 
-    public GoTweenConfig localPosition(Vector3 end, bool isRelative = false)
-    {
-        properties.Add(tr =>
-        {
-            Vector3 from = tr.localPosition, to = isRelative ? from + end : end;
-            return t => tr.localPosition = Lerp(from, to, t);
-        });
-        return this;
-    }
+    public GoTweenConfig localPosition(Vector3 end, bool isRelative = false) =>
+        Vector(tr => tr.localPosition, (tr, v) => tr.localPosition = v, end, isRelative);
 
     // Relative adds the given angles to the start angles.
-    public GoTweenConfig localEulerAngles(Vector3 end, bool isRelative = false)
-    {
-        properties.Add(tr =>
-        {
-            Vector3 from = tr.localEulerAngles, to = isRelative ? from + end : end;
-            return t => tr.localEulerAngles = Lerp(from, to, t);
-        });
-        return this;
-    }
+    public GoTweenConfig localEulerAngles(Vector3 end, bool isRelative = false) =>
+        Vector(tr => tr.localEulerAngles, (tr, v) => tr.localEulerAngles = v, end, isRelative);
 
-    public GoTweenConfig scale(Vector3 end, bool isRelative = false)
+    public GoTweenConfig scale(Vector3 end, bool isRelative = false) =>
+        Vector(tr => tr.localScale, (tr, v) => tr.localScale = v, end, isRelative);
+
+    // A vector property eased from its start value to end (start + end when relative).
+    GoTweenConfig Vector(Func<Transform, Vector3> get, Action<Transform, Vector3> set, Vector3 end, bool isRelative)
     {
         properties.Add(tr =>
         {
-            Vector3 from = tr.localScale, to = isRelative ? from + end : end;
-            return t => tr.localScale = Lerp(from, to, t);
+            Vector3 from = get(tr), to = isRelative ? from + end : end;
+            return t => set(tr, Lerp(from, to, t));
         });
         return this;
     }

@@ -107,11 +107,10 @@ namespace UnityEngine
 			return Engine.touch.HasValue && position.Contains(new Vector2(Engine.touch.Value.x, Screen.height - Engine.touch.Value.y));
 		}
 
-		public static void DrawTexture(Rect position, Texture image) => Add("texture", image?.name, position, color.a);
+		public static void DrawTexture(Rect position, Texture2D image) => Add("texture", image?.name, position, color.a);
 	}
 
-	public class Texture : Object { }
-	public class Texture2D : Texture { }
+	public class Texture2D : Object { }
 
 	public class Material
 	{
