@@ -41,6 +41,7 @@ public class adScript : MonoBehaviour
         else
         {
             print("No interstitial ad found");
+            pageAd.Destroy();
             LoadPageAd();
 
             heartScript.hInst.LoadState(5);

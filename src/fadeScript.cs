@@ -20,8 +20,11 @@ public class fadeScript : MonoBehaviour
     //always draw full screen on top of all else
     void OnGUI()
     {
-        //fade out
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;
+        //fade out, once a frame: OnGUI also runs for layout and input events
+        if (Event.current.type == EventType.Repaint)
+        {
+            alpha += fadeDir * fadeSpeed * Time.deltaTime;
+        }
 
         //clamp alpha between 0 and 1
         alpha = Mathf.Clamp01(alpha);  

@@ -192,6 +192,10 @@ public class followScript : MonoBehaviour
 						// Turn off the movement behaviors
 						move.enabled = false;
 					}
+					if(isBoss == true)
+					{
+						GetComponent<menuPlayerScript>().enabled = false;
+					}
 					moveTrail.enabled = false;
 					Destroy(moveBody);
 					

@@ -187,7 +187,7 @@ public class goalScript : MonoBehaviour
 	void OnTriggerStay2D(Collider2D coll)
 	{
 		// Only takes in currents when menu is not active
-		if (isStat && menuScript.menuInstance.isLevelPlay == true)
+		if (menuScript.menuInstance.isLevelPlay == true)
 		{
 			//1. For first current that is at the top, move down by 0.4f and add 1.25x on X-axis
 			if (coll.tag == "current")

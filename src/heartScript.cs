@@ -95,7 +95,7 @@ public class heartScript : MonoBehaviour {
     public void ShowBack()
     {
         // Starting fully transparent lets CrossFadeAlpha fade the panel in from nothing.
-        back.GetComponent<CanvasRenderer>().SetColor(new Color(255f,255f,255f,0f));
+        back.GetComponent<CanvasRenderer>().SetColor(new Color(1f,1f,1f,0f));
         back.SetActive(true);
         back.GetComponent<Image>().CrossFadeAlpha(1f, 0.5f, false);
 

@@ -137,28 +137,6 @@ public class menuScript : MonoBehaviour
         blueBonus.SetActive(false);
     }
 
-    // Boss levels (20, 40, 60) and bonus levels (60 and above) never run with challenges.
-    if (levelNumber == 20 || levelNumber == 40 || levelNumber >= 60)
-    {
-        levelScript.isChallenge = false;
-    }
-
-    // Entering a level fresh turns challenges off. A replay keeps the current setting and uses up
-    // the isReplay flag, so only the next load is treated as a replay.
-    if (levelScript.levelInstance != null && !levelScript.isReplay)
-    {
-        levelScript.isChallenge = false;
-    }
-    else
-    {
-        levelScript.isReplay = false;
-    }
-
-    if (levelScript.isChallenge && isLevelMenu)  // Show the ribbons already earned on this level
-    {
-        ShowEarnedRibbons();
-    }
-
     backGround = GameObject.FindGameObjectWithTag("back");
     foreGround = GameObject.FindGameObjectWithTag("fore");
 
@@ -501,6 +479,28 @@ public class menuScript : MonoBehaviour
         {
             levelScript.levelInstance.maxLevel = 1;
         }
+    }
+
+    // Boss levels (20, 40, 60) and bonus levels (60 and above) never run with challenges.
+    if (levelNumber == 20 || levelNumber == 40 || levelNumber >= 60)
+    {
+        levelScript.isChallenge = false;
+    }
+
+    // Entering a level fresh turns challenges off. A replay keeps the current setting and uses up
+    // the isReplay flag, so only the next load is treated as a replay.
+    if (levelScript.levelInstance != null && !levelScript.isReplay)
+    {
+        levelScript.isChallenge = false;
+    }
+    else
+    {
+        levelScript.isReplay = false;
+    }
+
+    if (levelScript.isChallenge && isLevelMenu)  // Show the ribbons already earned on this level
+    {
+        ShowEarnedRibbons();
     }
 
     if (!isMenu && !isStory && !isTut && !isTut4 && !isTut5 && !isSelect)
@@ -1053,7 +1053,11 @@ public class menuScript : MonoBehaviour
           GUI.skin.label.fontSize = (int)(guiMenuSize * 1.15f);
           GUI.Label(centreRect, titleText);
 
-          titleTimer += Time.deltaTime;
+          // Counted once a frame: OnGUI also runs for layout and input events.
+          if (Event.current.type == EventType.Repaint)
+          {
+              titleTimer += Time.deltaTime;
+          }
 
           // A story page moves on by itself after 45 seconds. The counter is only advanced once
           // the fade-out has finished, and the next fade-in starts at the same moment.
@@ -1591,10 +1595,9 @@ public class menuScript : MonoBehaviour
         randPos = new Vector3(7f, randHeight, 2f);
     }
 
-    Instantiate(spawnOb, randPos, transform.rotation);
+    spawnOb = Instantiate(spawnOb, randPos, transform.rotation);
 
-    // The flag is set on the prefab asset, not on the spawned copy. A copy made after this call
-    // gets the flag, and the flag stays set on the prefab for later spawns.
+    // The flag is set on the spawned copy; the prefab keeps its own.
     shrinkScript obScript = spawnOb.GetComponent<shrinkScript>();
     if (randOb == 0)
     {
@@ -1771,7 +1774,7 @@ public class menuScript : MonoBehaviour
         randPos = new Vector3(7f, randHeight, 2f);
     }
 
-    Instantiate(spawnOb, randPos, transform.rotation);
+    spawnOb = Instantiate(spawnOb, randPos, transform.rotation);
 
     shrinkScript obScript = spawnOb.GetComponent<shrinkScript>();
     if (randOb == 0)
@@ -1797,15 +1800,13 @@ public class menuScript : MonoBehaviour
 
     if (plantChoice == 0f)
     {
-        Instantiate(plant1, new Vector3(plantX, -3.3f, 10f), transform.rotation);
-        tempPlant = plant1.GetComponent<shrinkScript>();
+        tempPlant = Instantiate(plant1, new Vector3(plantX, -3.3f, 10f), transform.rotation).GetComponent<shrinkScript>();
     }
     else if (plantChoice == 1f)
     {
         // plant2 is placed at half the random x, so it lands between 7.55 and 9.05 instead of 15.1
         // and 18.1.
-        Instantiate(plant2, new Vector3(plantX / 2f, -3.3f, 10f), transform.rotation);
-        tempPlant = plant2.GetComponent<shrinkScript>();
+        tempPlant = Instantiate(plant2, new Vector3(plantX / 2f, -3.3f, 10f), transform.rotation).GetComponent<shrinkScript>();
     }
     tempPlant.isObMovingUp = true;
   }

@@ -254,7 +254,7 @@ public class playerScript : MonoBehaviour {
 				menuScript.menuInstance.bonOver = true;
 				bonusOver = true;
 			}
-			else if (menuScript.menuInstance.levelNumber < 60 && goals.Length == menuScript.menuInstance.bonusNum && goals.Length != cygNum) {
+			else if (menuScript.menuInstance.levelNumber <= 60 && goals.Length == menuScript.menuInstance.bonusNum && goals.Length != cygNum) {
 				Fail();
 			}
 

@@ -25,12 +25,14 @@ public class runScript : MonoBehaviour {
     float slideW;
     float slideH;
 
+    float H0;
     float H1;
     float H2;
     float H3;
     float H4;
     float H5;
     float H6;
+    float H7;
 
     string saveText;
     public static string gpgOutText;
@@ -99,15 +101,17 @@ public class runScript : MonoBehaviour {
         slideH = ((Screen.height / GUIadjustY) / 2.25f)*screenScale;
         slideFont = (int)((0.03F * Screen.width)/GUIadjustX);
 
-        // Rows sit at 2/8 through 7/8 of the screen height. Screen.height is an int, so the
-        // division truncates before scaling: a height of 1000 gives H2 = 3000 / 8 = 375.
-        int en = 8;
+        // Rows sit at 1/9 through 8/9 of the screen height, one a button. Screen.height is an int, so the
+        // division truncates before scaling: a height of 1000 gives H2 = 3000 / 9 = 333.
+        int en = 9;
+        H0 = (1 * Screen.height / en) * GUIadjustY;
         H1 = (2 * Screen.height / en) * GUIadjustY;
         H2 = (3 * Screen.height / en) * GUIadjustY;
         H3 = (4 * Screen.height / en) * GUIadjustY;
         H4 = (5 * Screen.height / en) * GUIadjustY;
         H5 = (6 * Screen.height / en) * GUIadjustY;
         H6 = (7 * Screen.height / en) * GUIadjustY;
+        H7 = (8 * Screen.height / en) * GUIadjustY;
 
         saveText = "Delete save file?";
 
@@ -194,7 +198,7 @@ public class runScript : MonoBehaviour {
         GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H4 - (slideH / 4), slideW * 1.5f, slideH / 2), "search " + shopName + " for soundtrack song 3\n\t'secret cure'");
 
 
-        if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H4 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
+        if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H7 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
         {
             SoundEffectsHelper.Instance.MakeClick();
             levelScript.levelInstance.SwitchMusic();
@@ -215,7 +219,7 @@ public class runScript : MonoBehaviour {
 
         }
 
-        GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H4 - (slideH / 4), slideW * 1.5f, slideH / 2), musicText);
+        GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H7 - (slideH / 4), slideW * 1.5f, slideH / 2), musicText);
 
 
 
@@ -252,13 +256,13 @@ public class runScript : MonoBehaviour {
 
         GUI.skin = tickGUI;
         GUI.skin.label.fontSize = slideFont;
-        if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H2 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
+        if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H0 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
         {
             SoundEffectsHelper.Instance.MakeClick();
             Application.OpenURL(Text5);
         }
 
-        GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H2 - (slideH / 4), slideW * 1.5f, slideH / 2), "please rate legend of lir");
+        GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H0 - (slideH / 4), slideW * 1.5f, slideH / 2), "please rate legend of lir");
 
         GUI.skin = xGUI; 
         GUI.skin.label.fontSize = (int)(slideFont*0.8f);

@@ -121,10 +121,8 @@ public class SaveLoad
         // create a new SaveData instance; its static fields hold the data to store.
         SaveData saveData = new SaveData();
 
-        // Now we create the file using the file stream as the stream of information
-        // we are creating the file on the filepath directory and FileMode.Create 
-        // is used because we want to create a new file.
-        Stream destination = File.Open(filePath, FileMode.Create);
+        // The data is formatted in memory first, so a failed save leaves the old file whole.
+        Stream destination = new MemoryStream();
 
         // a BinaryFormatter formats the file we are creating 
         // to a binary format.
@@ -134,6 +132,7 @@ public class SaveLoad
         // the serializer is used to serialize the file and save the 
         // savedata into the file in binary form. 
         serializer.Serialize(destination, saveData);
+        File.WriteAllBytes(filePath, ((MemoryStream)destination).ToArray());
 
         destination.Close();
     }
@@ -149,7 +148,7 @@ public class SaveLoad
         if (File.Exists(filePath))
         {
             SaveData saveData = new SaveData();
-            Stream source = File.Open(filePath, FileMode.Open);
+            Stream source = new MemoryStream(File.ReadAllBytes(filePath));
             var deserializer = new BinaryFormatter();
             deserializer.Binder = new VersionDeserializationBinder();
 

@@ -147,28 +147,26 @@ public class spawnScript : MonoBehaviour {
 		pos2 = Random.Range(minY, maxY);
 		pos = new Vector3(pos1, pos2, 10);
 
-		Instantiate(backBubble, pos, rot);
+		GameObject leaf = Instantiate(backBubble, pos, rot);
 
 		if (!isStopping) {
-			// Sets curNum on the prefab after Instantiate, so each leaf gets the value set on the
-			// previous call.
-			backBubble.GetComponent<leafScript> ().curNum = 0;
+			leaf.GetComponent<leafScript> ().curNum = 0;
 		} else if (tag == "current1") {
-			backBubble.GetComponent<leafScript> ().curNum = 1;
+			leaf.GetComponent<leafScript> ().curNum = 1;
 		} else if (tag == "current2") {
-			backBubble.GetComponent<leafScript> ().curNum = 2;
+			leaf.GetComponent<leafScript> ().curNum = 2;
 		} else if (tag == "current3") {
-			backBubble.GetComponent<leafScript> ().curNum = 3;
+			leaf.GetComponent<leafScript> ().curNum = 3;
 		} else if (tag == "current4") {
-			backBubble.GetComponent<leafScript> ().curNum = 4;
+			leaf.GetComponent<leafScript> ().curNum = 4;
 		} else if (tag == "current5") {
-			backBubble.GetComponent<leafScript> ().curNum = 5;
+			leaf.GetComponent<leafScript> ().curNum = 5;
 		} else if (tag == "current6") {
-			backBubble.GetComponent<leafScript> ().curNum = 6;
+			leaf.GetComponent<leafScript> ().curNum = 6;
 		} else if (tag == "current7") {
-			backBubble.GetComponent<leafScript> ().curNum = 7;
+			leaf.GetComponent<leafScript> ().curNum = 7;
 		} else if (tag == "current8") {
-			backBubble.GetComponent<leafScript> ().curNum = 8;
+			leaf.GetComponent<leafScript> ().curNum = 8;
 		}
 		// Spawning ends once the level is over, after one last leaf.
 		if (playerScript.isOver) {

@@ -7,10 +7,17 @@ public class BossTests : Play
 {
 	static shrinkScript[] Spawned(string name) => Engine.Objects.Where(g => g.name == name + "(Clone)").Select(g => g.GetComponent<shrinkScript>()).ToArray();
 
+	// Prefabs with no moving flag of their own: each copy gets its flag when spawned.
+	static void Plain(params GameObject[] prefabs)
+	{
+		foreach (GameObject p in prefabs) p.GetComponent<shrinkScript>().isObMovingUp = false;
+	}
+
 	[Fact]
 	public void FirstBossRocksAndPlantsUntilTheBrotherIsBack()
 	{
 		StartPlay("level_1-20");
+		Plain(Menu.rock4, Menu.plant1, Menu.plant2);
 		Assert.True(Shown("CATCH AODH!") || Menu.isLevelPlay);
 		Swan.position = new Vector3(-4.5f, 2.3f, 0);   // out of the rocks' way
 		Game.Wait(0.6f);
@@ -21,9 +28,11 @@ public class BossTests : Play
 		shrinkScript second = Spawned("rock1").Concat(Spawned("rock4")).Single(r => r != first);
 		Assert.True(at.y * second.transform.position.y <= 0);   // top and bottom in turn
 		Assert.True(first.transform.position.x < at.x - 5f);    // moving left
-		Assert.Single(Spawned("plant1").Concat(Spawned("plant2")));
+		shrinkScript plant = Spawned("plant1").Concat(Spawned("plant2")).Single();
+		Vector3 from = plant.transform.position;
 		Game.Wait(10f);
 		Assert.False(first);   // gone past x -8
+		Assert.True(second.transform.position.x < 0 && plant.transform.position.x < from.x - 5f);
 		Assert.False(levelScript.isMazeBeaten);
 		WaitUntil(() => levelScript.isMazeBeaten, 40f);
 		int rocks = Spawned("rock1").Length + Spawned("rock4").Length;
@@ -36,9 +45,12 @@ public class BossTests : Play
 	public void SecondBossSpawnsEveryFourAndAHalfSeconds()
 	{
 		StartPlay("level_2-20");
+		Plain(Menu.rock2, Menu.rock3);
 		Swan.position = new Vector3(-4.5f, 3.3f, 0);
 		Game.Wait(10.2f);
-		Assert.Equal(3, Spawned("rock2").Length + Spawned("rock3").Length);
+		shrinkScript[] rocks = Spawned("rock2").Concat(Spawned("rock3")).ToArray();
+		Assert.Equal(3, rocks.Length);
+		Assert.Equal(2, rocks.Count(r => r.transform.position.x < 2f));   // the first one moves too
 	}
 
 	[Fact]

@@ -165,6 +165,8 @@ public class MenuTests : Play
 		Press("turn music off");
 		Assert.False(music.isPlaying);
 		Assert.Contains("turn music on", Texts);
+		Assert.DoesNotContain("url: market://search?q=secret+cure+alex+harlow", lines);   // a row of its own
+		Press("search google play for soundtrack song 3");
 		Assert.Contains("url: market://search?q=secret+cure+alex+harlow", lines);
 		Press("turn sound effects off");
 		Assert.True(Level.isSoundEffectsOff);

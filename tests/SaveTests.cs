@@ -27,6 +27,12 @@ public class SaveTests
 		Assert.True(SaveData.isG1Unlock);
 		Assert.Equal((4, 2.5f, 2), (SaveData.saveCounts[3], SaveData.saveTimes[3], SaveData.saveCyg[3]));
 
+		// A save that fails leaves the last one whole.
+		SaveData.saveCyg.RemoveAt(65);
+		Assert.ThrowsAny<System.Exception>(() => SaveLoad.Save(file));
+		SaveLoad.Load(file);
+		Assert.Equal(7, SaveData.scoreLevel);
+
 		using (Stream s = File.Create(file)) new BinaryFormatter().Serialize(s, new System.Collections.Generic.List<int> { 1 });
 		Assert.Throws<SerializationException>(() => SaveLoad.Load(file));
 	}

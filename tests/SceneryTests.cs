@@ -52,14 +52,23 @@ public class SceneryTests : Play
 		Start();
 		StartPlay("level_3-7");   // ice in a current pushing right
 		float x = Ice.transform.position.x;
-		Game.Wait(1f);
+		goalScript mover = Component<goalScript>();
+		mover.isStat = false;   // a wandering cygnet, at rest: its own pushes are up and down
+		mover.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+		float mx = mover.transform.position.x;
+		Game.Wait(0.5f);
+		Assert.True(mover.transform.position.x > mx + 0.02f);
+		Game.Wait(0.5f);
 		Assert.True(Ice.transform.position.x > x + 0.1f);
 	}
 
 	[Fact]
 	public void StoppingCurrentSwitchesOffAndOn()
 	{
-		StartPlay("level_2-10");   // stop time 3 s, stop count 1
+		Game.Load("level_2-10");   // stop time 3 s, stop count 1
+		Game.Wait(0.05f);
+		Assert.Equal(2, Component<leafScript>().curNum);   // the first leaf has its current's number too
+		StartPlay("level_2-10");
 		BoxCollider2D box = GameObject.FindWithTag("current2").GetComponent<BoxCollider2D>();
 		Assert.True(box.enabled && Menu.isCur2Move);
 		Game.Wait(0.6f);

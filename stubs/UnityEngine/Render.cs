@@ -87,6 +87,10 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle(), box = new GUIStyle(), button = new GUIStyle();
 	}
 
+	// The event OnGUI runs for: the engine calls it once a frame, to repaint.
+	public enum EventType { Repaint }
+	public class Event { public static Event current = new Event(); public EventType type = EventType.Repaint; }
+
 	public static class GUI
 	{
 		static GUISkin current;
@@ -100,11 +104,13 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) => Add("label", text, position, color.a * skin.label.normal.textColor.a);
 
-		// True when this frame's tap, in GUI coordinates (y down), falls in the rect.
+		// True when this frame's tap, in GUI coordinates (y down), falls in the rect and no button
+		// drawn before it this frame took the tap, as a used event reaches no later control.
 		public static bool Button(Rect position, string text)
 		{
 			Add("button", text, position, color.a * skin.button.normal.textColor.a);
-			return Engine.touch.HasValue && position.Contains(new Vector2(Engine.touch.Value.x, Screen.height - Engine.touch.Value.y));
+			if (Engine.touchTaken || !Engine.touch.HasValue || !position.Contains(new Vector2(Engine.touch.Value.x, Screen.height - Engine.touch.Value.y))) return false;
+			return Engine.touchTaken = true;
 		}
 
 		public static void DrawTexture(Rect position, Texture2D image) => Add("texture", image?.name, position, color.a);
