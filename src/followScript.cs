@@ -194,7 +194,8 @@ public class followScript : MonoBehaviour
 					}
 					if(isBoss == true)
 					{
-						GetComponent<menuPlayerScript>().enabled = false;
+						moveBoss = GetComponent<menuPlayerScript>();
+						moveBoss.enabled = false;
 					}
 					moveTrail.enabled = false;
 					Destroy(moveBody);

@@ -101,8 +101,8 @@ public class runScript : MonoBehaviour {
         slideH = ((Screen.height / GUIadjustY) / 2.25f)*screenScale;
         slideFont = (int)((0.03F * Screen.width)/GUIadjustX);
 
-        // Rows sit at 1/9 through 8/9 of the screen height, one a button. Screen.height is an int, so the
-        // division truncates before scaling: a height of 1000 gives H2 = 3000 / 9 = 333.
+        // Rows sit at 1/9 through 8/9 of the screen height, one a button. Screen.height is an int,
+        // so the division truncates before scaling: a height of 1000 gives H2 = 3000 / 9 = 333.
         int en = 9;
         H0 = (1 * Screen.height / en) * GUIadjustY;
         H1 = (2 * Screen.height / en) * GUIadjustY;

@@ -109,7 +109,8 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text)
 		{
 			Add("button", text, position, color.a * skin.button.normal.textColor.a);
-			if (Engine.touchTaken || !Engine.touch.HasValue || !position.Contains(new Vector2(Engine.touch.Value.x, Screen.height - Engine.touch.Value.y))) return false;
+			bool hit = Engine.touch.HasValue && position.Contains(new Vector2(Engine.touch.Value.x, Screen.height - Engine.touch.Value.y));
+			if (!hit || Engine.touchTaken) return false;
 			return Engine.touchTaken = true;
 		}
 
