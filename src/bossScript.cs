@@ -19,7 +19,7 @@ public class bossScript : MonoBehaviour
 	// Sets some boolean checker
 	private Renderer bossColor;
 	private bool isFlicker;
-	private Vector3 bossLevel;
+	private Vector3 healthScale;
 	private bool isDying;
 
 	// Get a reference to boss movement timers
@@ -41,7 +41,7 @@ public class bossScript : MonoBehaviour
 		bossColor = bossBody.GetComponent<Renderer> ();
 		playCol = playerHit.GetComponents<CircleCollider2D> ();
 		// The health bar's target Y scale equals the lives left, so the bar starts at height 6.
-		bossLevel = new Vector3 (1.0f, lives, 1.0f);
+		healthScale = new Vector3 (1.0f, lives, 1.0f);
 	}
 	
 	/// <summary>Determines when the boss is ready to move after the player has reached a certain time.
@@ -59,7 +59,7 @@ public class bossScript : MonoBehaviour
 			if(bossHealth.transform.localScale.y != lives)
 			{
 				// Uses lerp to do the scale down change
-				bossHealth.transform.localScale = Vector3.Lerp (bossHealth.transform.localScale, bossLevel,
+				bossHealth.transform.localScale = Vector3.Lerp (bossHealth.transform.localScale, healthScale,
 				                                               Time.deltaTime * 5.0f);
 			}
 		}
@@ -108,7 +108,7 @@ public class bossScript : MonoBehaviour
 			{
 				// The bar's target is set here and reached over later frames by the lerp in
 				// Update. Starting from 6, two hits give a target height of 4.
-				bossLevel = new Vector3 (1.0f, lives, 1.0f);
+				healthScale = new Vector3 (1.0f, lives, 1.0f);
 			}
 			
 			// Check for when the boss reaches 0 health, where Boss Death will then immediately start

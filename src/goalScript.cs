@@ -19,7 +19,7 @@ public class goalScript : MonoBehaviour
 	private float moveSpeedX;
 	private float moveSpeedY;
 	private float moveAd;
-	private bool isFunny;
+	private bool isSewer;
 	private float moveFar;
 
 	// A reference to check whether the player has been destroyed
@@ -42,7 +42,7 @@ public class goalScript : MonoBehaviour
 		// Determines specific scenes, such as the sewer level, that will have certain changes in behavior
 		if (_scene.name == "level_2-18")
 		{
-			isFunny = true;
+			isSewer = true;
 		}
 		// Determines specific scenes that will have distance differences
 		if (_scene.name == "bonus_1")
@@ -56,7 +56,7 @@ public class goalScript : MonoBehaviour
 
 		// Sets move speed and how the performing of the vertical or horizontal move as either
 		// sewer or normal level based
-		if(isFunny)
+		if(isSewer)
 		{
 			moveSpeedX = 2.5f;
 			moveSpeedY = 2.5f;
@@ -165,7 +165,7 @@ public class goalScript : MonoBehaviour
 
 		// Determines even though a fail check, will have boundaries that would determine whether that Cyg
 		// will move at a faster pace while being caught by other Cyg
-		if (isFunny)
+		if (isSewer)
 		{
 			// Move at faster rate if not in bounds
 			if (transform.position.y >= 3.5f || transform.position.y <= -3.5f || transform.position.x >= 5.0f ||

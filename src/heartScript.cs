@@ -14,7 +14,7 @@ public class heartScript : MonoBehaviour {
     bool isLoading;
 
     adScript _ad;
-    int adCount = 0;
+    int adFailCount = 0;
 
     public GameObject back;
 
@@ -64,9 +64,9 @@ public class heartScript : MonoBehaviour {
 
     }
 
-    public void GDPR(bool isTar)
+    public void GDPR(bool isRestrict)
     {
-        _ad.RestrictDataCollection(isTar);
+        _ad.RestrictDataCollection(isRestrict);
     }
 	
    public void HeartClick()
@@ -165,8 +165,8 @@ public class heartScript : MonoBehaviour {
         {
             // Counts failures for this object's lifetime; the first three still grant one life,
             // later ones only show the failure text.
-            adCount++;
-            if (adCount <= 3)
+            adFailCount++;
+            if (adFailCount <= 3)
             {
                 loadText.text = "Ad failed, 1 life added anyway";
                 UpdateHearts(1);

@@ -10,7 +10,7 @@ public class iceScript : MonoBehaviour
 	private void Start()
 	{
 		this.ice = base.GetComponent<SpriteRenderer>();
-		this.temp1 = base.transform.GetChild(0);
+		this.iceChild = base.transform.GetChild(0);
 	}
 
 	private void Update()
@@ -33,7 +33,7 @@ public class iceScript : MonoBehaviour
 			// being called every frame.
 			if (!this.doOnce)
 			{
-				this.temp1.gameObject.SetActive(false);
+				this.iceChild.gameObject.SetActive(false);
 				this.doOnce = true;
 			}
 		}
@@ -49,7 +49,7 @@ public class iceScript : MonoBehaviour
 			}
 			if (!this.doOnce)
 			{
-				this.temp1.gameObject.SetActive(false);
+				this.iceChild.gameObject.SetActive(false);
 				this.doOnce = true;
 			}
 		}
@@ -65,7 +65,7 @@ public class iceScript : MonoBehaviour
 			}
 			if (!this.doOnce)
 			{
-				this.temp1.gameObject.SetActive(false);
+				this.iceChild.gameObject.SetActive(false);
 				this.doOnce = true;
 			}
 		}
@@ -81,7 +81,7 @@ public class iceScript : MonoBehaviour
 			}
 			if (!this.doOnce)
 			{
-				this.temp1.gameObject.SetActive(false);
+				this.iceChild.gameObject.SetActive(false);
 				this.doOnce = true;
 			}
 		}
@@ -97,7 +97,7 @@ public class iceScript : MonoBehaviour
 			}
 			if (!this.doOnce)
 			{
-				this.temp1.gameObject.SetActive(false);
+				this.iceChild.gameObject.SetActive(false);
 				this.doOnce = true;
 			}
 		}
@@ -113,7 +113,7 @@ public class iceScript : MonoBehaviour
 			}
 			if (!this.doOnce)
 			{
-				this.temp1.gameObject.SetActive(false);
+				this.iceChild.gameObject.SetActive(false);
 				this.doOnce = true;
 			}
 		}
@@ -127,7 +127,7 @@ public class iceScript : MonoBehaviour
 
 	private SpriteRenderer ice;
 
-	private Transform temp1;
+	private Transform iceChild;
 
 	private bool doOnce;
 }

@@ -92,7 +92,7 @@ public class inputScript : MonoBehaviour
 		if (Input.touchCount > 0)
 		{
 			this._thisTouch = Input.GetTouch(0);
-			Vector2 vector = Camera.main.ScreenToWorldPoint(this._thisTouch.position);
+			Vector2 touchPos = Camera.main.ScreenToWorldPoint(this._thisTouch.position);
 			if (this._thisTouch.phase == TouchPhase.Began)
 			{
 				if (menuScript.menuInstance.isLevelPlay)
@@ -103,7 +103,7 @@ public class inputScript : MonoBehaviour
 					{
 						inputScript.tapCount++;
 					}
-					UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(vector.x, vector.y, this.ripHeight), Quaternion.identity);
+					UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(touchPos.x, touchPos.y, this.ripHeight), Quaternion.identity);
 					if (SoundEffectsHelper.Instance != null)
 					{
 						SoundEffectsHelper.Instance.MakeDripSound();
@@ -116,7 +116,7 @@ public class inputScript : MonoBehaviour
 						// First tutorial: only taps in a band left of the start point, with x
 						// greater than -3 and y within ±0.5, count. The ripple is placed at a
 						// fixed spot rather than at the touch.
-						if (vector.x < playerScript.startPos.x && vector.x > -3f && vector.y >= playerScript.startPos.y - 0.5f && vector.y <= playerScript.startPos.y + 0.5f)
+						if (touchPos.x < playerScript.startPos.x && touchPos.x > -3f && touchPos.y >= playerScript.startPos.y - 0.5f && touchPos.y <= playerScript.startPos.y + 0.5f)
 						{
 							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(-2.5f, 0f, this.ripHeight), Quaternion.identity);
 							if (SoundEffectsHelper.Instance != null)
@@ -134,11 +134,11 @@ public class inputScript : MonoBehaviour
 				{
 					// Taps are accepted in order: the first must be at x ≤ -3.25, the second at x
 					// ≥ 2.75. Once tapCount reaches 2, further taps are ignored.
-					if (vector.y >= playerScript.startPos.y - 0.5f && vector.y <= playerScript.startPos.y + 0.5f && inputScript.tapCount < 2)
+					if (touchPos.y >= playerScript.startPos.y - 0.5f && touchPos.y <= playerScript.startPos.y + 0.5f && inputScript.tapCount < 2)
 					{
 						if (inputScript.tapCount == 0)
 						{
-							if (vector.x <= -3.25f)
+							if (touchPos.x <= -3.25f)
 							{
 								inputScript.tapCount++;
 								UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(-3.75f, 0.8f, this.ripHeight), Quaternion.identity);
@@ -156,7 +156,7 @@ public class inputScript : MonoBehaviour
 								}
 							}
 						}
-						else if (inputScript.tapCount == 1 && vector.x >= 2.75f)
+						else if (inputScript.tapCount == 1 && touchPos.x >= 2.75f)
 						{
 							inputScript.tapCount++;
 							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(3.25f, 0.8f, this.ripHeight), Quaternion.identity);
@@ -173,11 +173,11 @@ public class inputScript : MonoBehaviour
 				}
 				else if (!AutoFade.inst.Fading && menuScript.menuInstance.isTut5)
 				{
-					if (vector.y >= playerScript.startPos.y - 1.5f && vector.y <= playerScript.startPos.y + 0.5f && inputScript.tapCount < 2)
+					if (touchPos.y >= playerScript.startPos.y - 1.5f && touchPos.y <= playerScript.startPos.y + 0.5f && inputScript.tapCount < 2)
 					{
 						if (inputScript.tapCount == 0)
 						{
-							if (vector.x <= playerScript.startPos.x)
+							if (touchPos.x <= playerScript.startPos.x)
 							{
 								inputScript.tapCount++;
 								UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(-4.5f, 1.15f, this.ripHeight), Quaternion.identity);
@@ -191,10 +191,10 @@ public class inputScript : MonoBehaviour
 								}
 							}
 						}
-						else if (inputScript.tapCount == 1 && this.tapTimer >= 0.8f && vector.x >= playerScript.startPos.x)
+						else if (inputScript.tapCount == 1 && this.tapTimer >= 0.8f && touchPos.x >= playerScript.startPos.x)
 						{
 							inputScript.tapCount++;
-							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(vector.x, vector.y, this.ripHeight), Quaternion.identity);
+							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(touchPos.x, touchPos.y, this.ripHeight), Quaternion.identity);
 							if (SoundEffectsHelper.Instance != null)
 							{
 								SoundEffectsHelper.Instance.MakeDripSound();
@@ -212,7 +212,7 @@ public class inputScript : MonoBehaviour
 					{
 						// Taps in the top band (y ≥ 2) are excluded when x is between -1.5 and 1.5
 						// or at 3.5 and beyond, so those areas keep their own buttons.
-						if ((vector.x > 1.5f || vector.x < -1.5f || vector.y < 2f) && (vector.x < 3.5f || vector.y < 2f) && !levelScript.levelInstance.isAdLoading)
+						if ((touchPos.x > 1.5f || touchPos.x < -1.5f || touchPos.y < 2f) && (touchPos.x < 3.5f || touchPos.y < 2f) && !levelScript.levelInstance.isAdLoading)
 						{
 							menuScript.menuInstance.isButtons = true;
 							menuScript.menuInstance.isFadeIn = false;
@@ -232,7 +232,7 @@ public class inputScript : MonoBehaviour
 					{
 						// The centre top area is excluded, and play only starts once the "gdpr"
 						// pref is non-zero.
-						if ((vector.x < 1f || vector.y < 1.5f) && (vector.x > -1f || vector.y < 1.5f) && !AutoFade.inst.Fading && PlayerPrefs.GetInt("gdpr") != 0)
+						if ((touchPos.x < 1f || touchPos.y < 1.5f) && (touchPos.x > -1f || touchPos.y < 1.5f) && !AutoFade.inst.Fading && PlayerPrefs.GetInt("gdpr") != 0)
 						{
 							if (levelScript.levelInstance.maxLevel <= 1)
 							{
@@ -275,25 +275,25 @@ public class inputScript : MonoBehaviour
 							// A right-edge tap moves to the next page, and a left-edge tap moves
 							// to the previous one. At page 4 the right edge, or at page 1 the left
 							// edge, goes back to the menu.
-							if (inputScript.mapChoice < 4 && inputScript.mapChoice >= 1 && vector.x >= 3.5f && vector.y >= -1f && vector.y <= 1f && !inputScript.isMapZoomed)
+							if (inputScript.mapChoice < 4 && inputScript.mapChoice >= 1 && touchPos.x >= 3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
 							{
 								inputScript.mapChoice++;
 								inputScript.mapMove = true;
 								menuScript.menuInstance.isFadeIn = false;
 								menuScript.menuInstance.isFadeOut = true;
 							}
-							else if (inputScript.mapChoice <= 4 && inputScript.mapChoice > 1 && vector.x <= -3.5f && vector.y >= -1f && vector.y <= 1f && !inputScript.isMapZoomed)
+							else if (inputScript.mapChoice <= 4 && inputScript.mapChoice > 1 && touchPos.x <= -3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
 							{
 								inputScript.mapChoice--;
 								inputScript.mapMoveBack = true;
 								menuScript.menuInstance.isFadeIn = false;
 								menuScript.menuInstance.isFadeOut = true;
 							}
-							else if (inputScript.mapChoice == 1 && vector.x <= -3.5f && vector.y >= -1f && vector.y <= 1f && !inputScript.isMapZoomed)
+							else if (inputScript.mapChoice == 1 && touchPos.x <= -3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
 							{
 								AutoFade.inst.LoadLevel("menu", 0.5f, 2.5f, Color.black);
 							}
-							else if (inputScript.mapChoice == 4 && vector.x >= 3.5f && vector.y >= -1f && vector.y <= 1f && !inputScript.isMapZoomed)
+							else if (inputScript.mapChoice == 4 && touchPos.x >= 3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
 							{
 								AutoFade.inst.LoadLevel("menu", 0.5f, 2.5f, Color.black);
 							}
@@ -305,7 +305,7 @@ public class inputScript : MonoBehaviour
 					}
 					else
 					{
-						if (vector.y >= 2f)
+						if (touchPos.y >= 2f)
 						{
 							inputScript.mapZoom = true;
 						}
@@ -314,41 +314,41 @@ public class inputScript : MonoBehaviour
 						// so level tiles need 3D colliders.
 						if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out raycastHit))
 						{
-							selectScript component = raycastHit.transform.GetComponent<selectScript>();
-							if (component != null && component.isOk)
+							selectScript tile = raycastHit.transform.GetComponent<selectScript>();
+							if (tile != null && tile.isOk)
 							{
-								component.isEnded = true;
+								tile.isEnded = true;
 								inputScript.isChoice = true;
 								levelScript.isChallenge = false;
 								// Levels 20, 40 and 60 open a story scene, and 21 and 41 open a
 								// tutorial the first time. Any other level loads its build index
 								// offset by firstLevel.
-								if (component.number == 20)
+								if (tile.number == 20)
 								{
 									levelScript.storyCounter = 8;
 									AutoFade.inst.LoadLevel("story", 2f, 2.5f, Color.black);
 								}
-								else if (component.number == 21 && levelScript.levelInstance.maxLevel < 22)
+								else if (tile.number == 21 && levelScript.levelInstance.maxLevel < 22)
 								{
 									AutoFade.inst.LoadLevel("tutorial_6", 2f, 2.5f, Color.black);
 								}
-								else if (component.number == 40)
+								else if (tile.number == 40)
 								{
 									levelScript.storyCounter = 13;
 									AutoFade.inst.LoadLevel("story", 2f, 2.5f, Color.black);
 								}
-								else if (component.number == 41 && levelScript.levelInstance.maxLevel < 42)
+								else if (tile.number == 41 && levelScript.levelInstance.maxLevel < 42)
 								{
 									AutoFade.inst.LoadLevel("tutorial_7", 2f, 2.5f, Color.black);
 								}
-								else if (component.number == 60)
+								else if (tile.number == 60)
 								{
 									levelScript.storyCounter = 17;
 									AutoFade.inst.LoadLevel("story", 2f, 2.5f, Color.black);
 								}
 								else
 								{
-									AutoFade.inst.LoadLevel(component.number + levelScript.levelInstance.firstLevel, 2f, 2.5f, Color.black);
+									AutoFade.inst.LoadLevel(tile.number + levelScript.levelInstance.firstLevel, 2f, 2.5f, Color.black);
 								}
 							}
 						}
@@ -377,10 +377,10 @@ public class inputScript : MonoBehaviour
 	{
 		this.isAnimating = true;
 		heartScript.hInst.HideBack();
-		List<Vector3> list = new List<Vector3>();
-		list.Add(base.transform.position);
-		list.Add(zoom);
-		GoSpline goSpline = new GoSpline(list, false);
+		List<Vector3> path = new List<Vector3>();
+		path.Add(base.transform.position);
+		path.Add(zoom);
+		GoSpline goSpline = new GoSpline(path, false);
 		yield return base.StartCoroutine(Go.to(base.transform, 0.5f, new GoTweenConfig().positionPath(goSpline, false, GoLookAtType.None, null).setEaseType(GoEaseType.Linear)).waitForCompletion());
 		menuScript.menuInstance.isLevelMenu = false;
 		menuScript.menuInstance.isLevelPlay = true;

@@ -39,7 +39,7 @@ public class menuScript : MonoBehaviour
   public string tutText;
   private string levelText, challengeText;
   public string redText, greenText, blueText;
-  private string cygText, tempString, proceedString;  // Level menu text
+  private string cygText, nextString, proceedString;  // Level menu text
   private int tempStoryCount;
   public int levelNumber;      // Current level
   public float titleTimer, challengTime; // Timers for ribbons and story texts
@@ -1315,33 +1315,33 @@ public class menuScript : MonoBehaviour
           GUI.skin.label.alignment = TextAnchor.MiddleCenter;
           GUI.Label(winLabel1, "level\nselect");
           GUI.Label(winLabel2, "REPLAY\n");
-          // tempString is drawn before it is worked out below, so the label shows the value from
+          // nextString is drawn before it is worked out below, so the label shows the value from
           // the previous call.
-          GUI.Label(winLabel3, tempString);
+          GUI.Label(winLabel3, nextString);
 
           // Before a boss level check the cygnet quota
           if (levelNumber == 19)
           {
-              tempString = BossQuotaText(levelScript.firstBoss);
+              nextString = BossQuotaText(levelScript.firstBoss);
           }
           else if (levelNumber == 39)
           {
-              tempString = BossQuotaText(levelScript.secondBoss);
+              nextString = BossQuotaText(levelScript.secondBoss);
           }
           else if (levelNumber == 59)
           {
-              tempString = BossQuotaText(levelScript.thirdBoss);
+              nextString = BossQuotaText(levelScript.thirdBoss);
           }
           else if (levelNumber > 60)
           {
               // From here, the skin set for bonus levels and by BossQuotaText also styles the
               // next-level button drawn below.
               GUI.skin = addGUI;
-              tempString = "Level\nselect";
+              nextString = "Level\nselect";
           }
           else
           {
-              tempString = "NEXT\n";
+              nextString = "NEXT\n";
           }
 
           if (GUI.Button(winButton3, ""))  // Move on

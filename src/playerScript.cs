@@ -26,8 +26,8 @@ public class playerScript : MonoBehaviour {
 	public static Vector2 startPos;
 	private bool isTut4;
 	private bool isTut5;
-	private bool isTut8;
-	private bool isTut9;
+	private bool isTut7;
+	private bool isTut6;
 	private bool isTutFinish;
 	/// <summary>
 	/// Divides every current force, so above 1 weakens currents and below 1 strengthens them; 1/2
@@ -98,10 +98,10 @@ public class playerScript : MonoBehaviour {
 			isTut5 = true;
 		}
 		if(_scene.name == "tutorial_6") {
-			isTut9 = true;
+			isTut6 = true;
 		}
 		if(_scene.name == "tutorial_7") {
-			isTut8 = true;
+			isTut7 = true;
 		}
 
 		if(_scene.name == "level_1-20" || _scene.name == "level_2-20") {
@@ -132,7 +132,7 @@ public class playerScript : MonoBehaviour {
 
 		// Pushes back against only the excess over maxSpeed, scaled by 4. At speed 6 the force is
 		// -8 along the heading. The tutorial_6 flag skips the cap.
-		if (!isTut9 && currentSpeed > maxSpeed) {			//so ducks cant go faster than maxSpeed without direct boost
+		if (!isTut6 && currentSpeed > maxSpeed) {			//so ducks cant go faster than maxSpeed without direct boost
 			brakeSpeed = currentSpeed - maxSpeed;
 			normalisedVelocity = _thisRB.velocity.normalized;
 			brakeVelocity = normalisedVelocity * brakeSpeed;
@@ -177,13 +177,13 @@ public class playerScript : MonoBehaviour {
 		}
 
 		//stops backwards tut7
-		if(isTut8 && hasMoved && ripCount >= 1 && _thisRB.velocity == Vector2.zero) {
+		if(isTut7 && hasMoved && ripCount >= 1 && _thisRB.velocity == Vector2.zero) {
 			foreach(Collider2D col in playerCol) {
 				col.enabled = false;
 			}
 			isOver = true;
 			AutoFade.inst.LoadLevel("level_3-1", 3f, 2.5f, Color.black);
-			isTut8 = false;
+			isTut7 = false;
 			levelScript.isSkip = 0;
 		}
 			
@@ -278,14 +278,14 @@ public class playerScript : MonoBehaviour {
 
 						// The gap between the tap challenge and the taps used, shown as "by N
 						// tap(s)". It is empty when the two are equal.
-						int tappy = Mathf.Abs(levelScript.levelInstance.tapCounts [menuScript.menuInstance.levelNumber] - inputScript.tapCount);
+						int tapDiff = Mathf.Abs(levelScript.levelInstance.tapCounts [menuScript.menuInstance.levelNumber] - inputScript.tapCount);
 						string endBit;
-						if (tappy == 0) {
+						if (tapDiff == 0) {
 							endBit = "";
-						} else if (tappy == 1) {
-							endBit = "by " + tappy + " tap";
+						} else if (tapDiff == 1) {
+							endBit = "by " + tapDiff + " tap";
 						} else {
-							endBit = "by " + tappy + " taps";
+							endBit = "by " + tapDiff + " taps";
 						}
 						// A bestCounts of 0 means no record exists yet. The branches compare the
 						// stored best, the challenge and this run, and set the green ribbon text
@@ -438,7 +438,7 @@ public class playerScript : MonoBehaviour {
 	/// tutorial_6 run. Each is divided by brake.
 	/// </summary>
 	void OnTriggerStay2D(Collider2D coll) {
-		if (menuScript.menuInstance.isLevelPlay == true || isTut9 == true) {	//when level start
+		if (menuScript.menuInstance.isLevelPlay == true || isTut6 == true) {	//when level start
 			if (coll.tag == "current") {
 				_thisRB.AddForce (new Vector2 (0.0f, -1f/brake));
 			}

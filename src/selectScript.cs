@@ -27,7 +27,7 @@ public class selectScript : MonoBehaviour
     float rotateAngle;
 
     string tempCygText;
-    int cygyCount;
+    int cygCount;
 
     int redRibCount;
     int blueRibCount;
@@ -77,7 +77,7 @@ public class selectScript : MonoBehaviour
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
         rotateAngle = 0f;
 
-        // Totals are gathered only for gated tiles, so cygyCount stays 0 elsewhere. The loop runs
+        // Totals are gathered only for gated tiles, so cygCount stays 0 elsewhere. The loop runs
         // over bestCyg, so bestTimes, allCyg, bestCounts, levelTimes and tapCounts must be at
         // least as long.
         if (number == 20 || number == 40 || number == 60 || number >= 61)
@@ -88,7 +88,7 @@ public class selectScript : MonoBehaviour
                 blueRibCount = 0;
                 greenRibCount = 0;
                 ribCount = 0;
-                cygyCount = 0;
+                cygCount = 0;
                 int t = 0;
                 foreach (int result in levelScript.levelInstance.bestCyg)
                 {
@@ -96,7 +96,7 @@ public class selectScript : MonoBehaviour
                     // best never earns a ribbon.
                     if (t < 61)
                     {
-                        cygyCount += result;
+                        cygCount += result;
                     }
                     if (levelScript.levelInstance.bestTimes[t] != 0 && levelScript.levelInstance.bestTimes[t] <= levelScript.levelInstance.levelTimes[t])
                     {
@@ -120,15 +120,15 @@ public class selectScript : MonoBehaviour
                 // Each caught gold adds 4 cygnets toward the boss thresholds.
                 if (levelScript.levelInstance.isGold1Caught)
                 {
-                    cygyCount += 4;
+                    cygCount += 4;
                 }
                 if (levelScript.levelInstance.isGold2Caught)
                 {
-                    cygyCount += 4;
+                    cygCount += 4;
                 }
                 if (levelScript.levelInstance.isGold3Caught)
                 {
-                    cygyCount += 4;
+                    cygCount += 4;
                 }
 
               
@@ -145,7 +145,7 @@ public class selectScript : MonoBehaviour
         {
             if (number == 20)
             {
-                if (cygyCount >= levelScript.firstBoss)
+                if (cygCount >= levelScript.firstBoss)
                 {
                     isOk = true;
                     isRotate = true;
@@ -153,7 +153,7 @@ public class selectScript : MonoBehaviour
             }
             else if (number == 40)
             {
-                if (cygyCount >= levelScript.secondBoss)
+                if (cygCount >= levelScript.secondBoss)
                 {
                     isOk = true;
                     isRotate = true;
@@ -161,7 +161,7 @@ public class selectScript : MonoBehaviour
             }
             else if (number == 60)
             {
-                if (cygyCount >= levelScript.thirdBoss)
+                if (cygCount >= levelScript.thirdBoss)
                 {
                     isOk = true;
                     isRotate = true;
@@ -311,10 +311,10 @@ public class selectScript : MonoBehaviour
 
         if (number == 20)
         {
-            if (cygyCount < levelScript.firstBoss)
+            if (cygCount < levelScript.firstBoss)
             {
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tC = levelScript.firstBoss - cygyCount;
+                int tC = levelScript.firstBoss - cygCount;
                 // Inside this branch the shortfall is at least 1, so one of the two texts is
                 // always assigned.
                 if (tC > 1)
@@ -331,10 +331,10 @@ public class selectScript : MonoBehaviour
         }
         else if (number == 40)
         {
-            if (cygyCount < levelScript.secondBoss)
+            if (cygCount < levelScript.secondBoss)
             {
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tC1 = levelScript.secondBoss - cygyCount;
+                int tC1 = levelScript.secondBoss - cygCount;
                 if (tC1 > 1)
                 {
                     tempCygText = tC1.ToString() + " more cygnets\nrequired";
@@ -349,10 +349,10 @@ public class selectScript : MonoBehaviour
         }
         else if (number == 60)
         {
-            if (cygyCount < levelScript.thirdBoss)
+            if (cygCount < levelScript.thirdBoss)
             {
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tC2 = levelScript.thirdBoss - cygyCount;
+                int tC2 = levelScript.thirdBoss - cygCount;
                 if (tC2 > 1)
                 {
                     tempCygText = tC2.ToString() + " more cygnets\nrequired";
