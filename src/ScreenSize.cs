@@ -20,7 +20,7 @@ public class ScreenSize : MonoBehaviour {
 		float targetaspect = 4.0f / 3.0f;
 
 		// determine the game window's current aspect ratio
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 
 		// current viewport height should be scaled by this amount
 		float scaleheight = windowaspect / targetaspect;

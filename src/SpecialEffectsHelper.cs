@@ -38,7 +38,7 @@ public class SpecialEffectsHelper : MonoBehaviour {
 	        prefab,
 	        position,
 	        Quaternion.identity
-	    ) as ParticleSystem;
+	    );
 	
 	    // Make sure it will be destroyed
 	    Destroy(newParticleSystem.gameObject,newParticleSystem.startLifetime);

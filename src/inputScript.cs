@@ -14,8 +14,8 @@ public class inputScript : MonoBehaviour
 	private void Start()
 	{
 		this._scene = SceneManager.GetActiveScene();
-		this.adX = (float)(Screen.width / 8);
-		this.adY = (float)(Screen.height - Screen.height / 5);
+		this.adX = Screen.width / 8;
+		this.adY = Screen.height - Screen.height / 5;
 		this.tutTimer = 0f;
 		this.ripHeight = -3f;
 		// The statics below live across scene loads, so every scene start has to reset them.

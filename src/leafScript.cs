@@ -54,7 +54,7 @@ public class leafScript : MonoBehaviour
 		}
 		// The integer Range excludes 30, so leafInt is 10 to 29. For example, with speed 10,
 		// leafInt 20, brakeLeaf 60 and brake2 2, the default vertical speed is 10·20/120 ≈ 1.67.
-		this.leafInt = (float)UnityEngine.Random.Range(10, 30);
+		this.leafInt = UnityEngine.Random.Range(10, 30);
 		if (this.isCurrent2)
 		{
 			this.leafSpeed = new Vector2(this.speed * this.Xdir * this.leafInt / this.brakeLeaf, 0f);

@@ -17,7 +17,7 @@ public class logoScript : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         float baseAspect = 4f / 3f;
-        aspect = (float)Screen.width / (float)Screen.height;
+        aspect = (float)Screen.width / Screen.height;
 
         // Ratio of the screen's aspect to 4:3; a 1920x1080 screen gives 1.778 / 1.333 = 1.333.
         scalingFact = aspect / baseAspect;

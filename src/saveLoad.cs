@@ -122,7 +122,7 @@ public class SaveLoad
         SaveData saveData = new SaveData();
 
         // The data is formatted in memory first, so a failed save leaves the old file whole.
-        Stream destination = new MemoryStream();
+        MemoryStream destination = new MemoryStream();
 
         // a BinaryFormatter formats the file we are creating 
         // to a binary format.
@@ -132,7 +132,7 @@ public class SaveLoad
         // the serializer is used to serialize the file and save the 
         // savedata into the file in binary form. 
         serializer.Serialize(destination, saveData);
-        File.WriteAllBytes(filePath, ((MemoryStream)destination).ToArray());
+        File.WriteAllBytes(filePath, destination.ToArray());
 
         destination.Close();
     }
