@@ -12,28 +12,28 @@ public class iceCollScript : MonoBehaviour
 		{
 			if (coll.tag == "current")
 			{
-				base.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, -0.4f));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, -0.4f));
 			}
 			if (coll.tag == "current2")
 			{
-				base.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.5f, 0f));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2(0.5f, 0f));
 			}
 			if (coll.tag == "current3")
 			{
-				base.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.5f, 0f));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.5f, 0f));
 			}
 			if (coll.tag == "current4")
 			{
-				base.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 0.4f));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 0.4f));
 			}
 			// The diagonal zones use 0.4 on each axis instead of 0.5 on one.
 			if (coll.tag == "current5")
 			{
-				base.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.4f, 0.4f));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2(0.4f, 0.4f));
 			}
 			if (coll.tag == "current6")
 			{
-				base.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.4f, -0.4f));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.4f, -0.4f));
 			}
 		}
 	}

@@ -13,42 +13,42 @@ public class inputScript : MonoBehaviour
 {
 	private void Start()
 	{
-		this._scene = SceneManager.GetActiveScene();
-		this.adX = Screen.width / 8;
-		this.adY = Screen.height - Screen.height / 5;
-		this.tutTimer = 0f;
-		this.ripHeight = -3f;
+		_scene = SceneManager.GetActiveScene();
+		adX = Screen.width / 8;
+		adY = Screen.height - Screen.height / 5;
+		tutTimer = 0f;
+		ripHeight = -3f;
 		// The statics below live across scene loads, so every scene start has to reset them.
-		inputScript.tapCount = 0;
-		inputScript.isMapZoomed = false;
-		inputScript.isChoice = false;
-		inputScript.mapMove = false;
-		inputScript.mapMoveBack = false;
-		inputScript.mapZoom = false;
-		this.finger = GameObject.FindGameObjectWithTag("finger");
-		this.finger1 = GameObject.FindGameObjectWithTag("finger1");
-		this.finger2 = GameObject.FindGameObjectWithTag("finger2");
-		if (this.finger2 != null)
+		tapCount = 0;
+		isMapZoomed = false;
+		isChoice = false;
+		mapMove = false;
+		mapMoveBack = false;
+		mapZoom = false;
+		finger = GameObject.FindGameObjectWithTag("finger");
+		finger1 = GameObject.FindGameObjectWithTag("finger1");
+		finger2 = GameObject.FindGameObjectWithTag("finger2");
+		if (finger2 != null)
 		{
-			this.finger2.SetActive(false);
+			finger2.SetActive(false);
 		}
-		if (this._scene.name == "tutorial_5")
+		if (_scene.name == "tutorial_5")
 		{
-			this.tutor5 = true;
+			tutor5 = true;
 		}
 		// Camera zoom depth by level band: 40 and up gives -5, 21 to 39 gives -7.5, and 20 or less
 		// gives -9.5.
 		if (menuScript.menuInstance.levelNumber >= 40)
 		{
-			this.zoomDist = -5f;
+			zoomDist = -5f;
 		}
 		else if (menuScript.menuInstance.levelNumber < 40 && menuScript.menuInstance.levelNumber > 20)
 		{
-			this.zoomDist = -7.5f;
+			zoomDist = -7.5f;
 		}
 		else
 		{
-			this.zoomDist = -9.5f;
+			zoomDist = -9.5f;
 		}
 	}
 
@@ -56,44 +56,44 @@ public class inputScript : MonoBehaviour
 	{
 		if (menuScript.menuInstance.isTut4)
 		{
-			if (inputScript.tapCount == 1)
+			if (tapCount == 1)
 			{
-				this.tutTimer += Time.deltaTime;
+				tutTimer += Time.deltaTime;
 			}
 			// Fourth tutorial: the second tap must land within 0.9 s of the first. The timer only
 			// runs while tapCount is 1.
-			if (inputScript.tapCount >= 2 && this.tutTimer >= 0.9f)
+			if (tapCount >= 2 && tutTimer >= 0.9f)
 			{
 				menuScript.menuInstance.tutText = "TOO SLOW\ntry to hit the second tap earlier\n\n";
 			}
-			else if (inputScript.tapCount >= 2 && this.tutTimer < 0.9f)
+			else if (tapCount >= 2 && tutTimer < 0.9f)
 			{
 				menuScript.menuInstance.tutText = "perfect\nwell done\n\n";
 				menuScript.menuInstance.newtutFin = true;
 			}
 		}
-		if (this.tutor5)
+		if (tutor5)
 		{
-			if (inputScript.tapCount == 1)
+			if (tapCount == 1)
 			{
-				this.tapTimer += Time.deltaTime;
+				tapTimer += Time.deltaTime;
 			}
 			// Fifth tutorial: the second finger hint appears 0.8 s after the first tap. The same
 			// 0.8 s gate is checked again before a second tap counts.
-			if (this.tapTimer >= 0.8f)
+			if (tapTimer >= 0.8f)
 			{
-				if (this.finger2 != null)
+				if (finger2 != null)
 				{
-					this.finger2.SetActive(true);
+					finger2.SetActive(true);
 				}
-				this.tutor5 = false;
+				tutor5 = false;
 			}
 		}
 		if (Input.touchCount > 0)
 		{
-			this._thisTouch = Input.GetTouch(0);
-			Vector2 touchPos = Camera.main.ScreenToWorldPoint(this._thisTouch.position);
-			if (this._thisTouch.phase == TouchPhase.Began)
+			_thisTouch = Input.GetTouch(0);
+			Vector2 touchPos = Camera.main.ScreenToWorldPoint(_thisTouch.position);
+			if (_thisTouch.phase == TouchPhase.Began)
 			{
 				if (menuScript.menuInstance.isLevelPlay)
 				{
@@ -101,9 +101,9 @@ public class inputScript : MonoBehaviour
 					// stops.
 					if (!playerScript.isOver)
 					{
-						inputScript.tapCount++;
+						tapCount++;
 					}
-					UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(touchPos.x, touchPos.y, this.ripHeight), Quaternion.identity);
+					Instantiate(Ripple, new Vector3(touchPos.x, touchPos.y, ripHeight), Quaternion.identity);
 					if (SoundEffectsHelper.Instance != null)
 					{
 						SoundEffectsHelper.Instance.MakeDripSound();
@@ -118,14 +118,14 @@ public class inputScript : MonoBehaviour
 						// fixed spot rather than at the touch.
 						if (touchPos.x < playerScript.startPos.x && touchPos.x > -3f && touchPos.y >= playerScript.startPos.y - 0.5f && touchPos.y <= playerScript.startPos.y + 0.5f)
 						{
-							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(-2.5f, 0f, this.ripHeight), Quaternion.identity);
+							Instantiate(Ripple, new Vector3(-2.5f, 0f, ripHeight), Quaternion.identity);
 							if (SoundEffectsHelper.Instance != null)
 							{
 								SoundEffectsHelper.Instance.MakeDripSound();
 							}
-							if (this.finger != null)
+							if (finger != null)
 							{
-								UnityEngine.Object.Destroy(this.finger.gameObject);
+								Destroy(finger.gameObject);
 							}
 						}
 					}
@@ -134,74 +134,74 @@ public class inputScript : MonoBehaviour
 				{
 					// Taps are accepted in order: the first must be at x ≤ -3.25, the second at x
 					// ≥ 2.75. Once tapCount reaches 2, further taps are ignored.
-					if (touchPos.y >= playerScript.startPos.y - 0.5f && touchPos.y <= playerScript.startPos.y + 0.5f && inputScript.tapCount < 2)
+					if (touchPos.y >= playerScript.startPos.y - 0.5f && touchPos.y <= playerScript.startPos.y + 0.5f && tapCount < 2)
 					{
-						if (inputScript.tapCount == 0)
+						if (tapCount == 0)
 						{
 							if (touchPos.x <= -3.25f)
 							{
-								inputScript.tapCount++;
-								UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(-3.75f, 0.8f, this.ripHeight), Quaternion.identity);
+								tapCount++;
+								Instantiate(Ripple, new Vector3(-3.75f, 0.8f, ripHeight), Quaternion.identity);
 								if (SoundEffectsHelper.Instance != null)
 								{
 									SoundEffectsHelper.Instance.MakeDripSound();
 								}
-								if (this.finger1 != null)
+								if (finger1 != null)
 								{
-									UnityEngine.Object.Destroy(this.finger1.gameObject);
+									Destroy(finger1.gameObject);
 								}
-								if (this.finger2 != null)
+								if (finger2 != null)
 								{
-									this.finger2.SetActive(true);
+									finger2.SetActive(true);
 								}
 							}
 						}
-						else if (inputScript.tapCount == 1 && touchPos.x >= 2.75f)
+						else if (tapCount == 1 && touchPos.x >= 2.75f)
 						{
-							inputScript.tapCount++;
-							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(3.25f, 0.8f, this.ripHeight), Quaternion.identity);
+							tapCount++;
+							Instantiate(Ripple, new Vector3(3.25f, 0.8f, ripHeight), Quaternion.identity);
 							if (SoundEffectsHelper.Instance != null)
 							{
 								SoundEffectsHelper.Instance.MakeDripSound();
 							}
-							if (this.finger2 != null)
+							if (finger2 != null)
 							{
-								UnityEngine.Object.Destroy(this.finger2.gameObject);
+								Destroy(finger2.gameObject);
 							}
 						}
 					}
 				}
 				else if (!AutoFade.inst.Fading && menuScript.menuInstance.isTut5)
 				{
-					if (touchPos.y >= playerScript.startPos.y - 1.5f && touchPos.y <= playerScript.startPos.y + 0.5f && inputScript.tapCount < 2)
+					if (touchPos.y >= playerScript.startPos.y - 1.5f && touchPos.y <= playerScript.startPos.y + 0.5f && tapCount < 2)
 					{
-						if (inputScript.tapCount == 0)
+						if (tapCount == 0)
 						{
 							if (touchPos.x <= playerScript.startPos.x)
 							{
-								inputScript.tapCount++;
-								UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(-4.5f, 1.15f, this.ripHeight), Quaternion.identity);
+								tapCount++;
+								Instantiate(Ripple, new Vector3(-4.5f, 1.15f, ripHeight), Quaternion.identity);
 								if (SoundEffectsHelper.Instance != null)
 								{
 									SoundEffectsHelper.Instance.MakeDripSound();
 								}
-								if (this.finger1 != null)
+								if (finger1 != null)
 								{
-									UnityEngine.Object.Destroy(this.finger1.gameObject);
+									Destroy(finger1.gameObject);
 								}
 							}
 						}
-						else if (inputScript.tapCount == 1 && this.tapTimer >= 0.8f && touchPos.x >= playerScript.startPos.x)
+						else if (tapCount == 1 && tapTimer >= 0.8f && touchPos.x >= playerScript.startPos.x)
 						{
-							inputScript.tapCount++;
-							UnityEngine.Object.Instantiate<GameObject>(this.Ripple, new Vector3(touchPos.x, touchPos.y, this.ripHeight), Quaternion.identity);
+							tapCount++;
+							Instantiate(Ripple, new Vector3(touchPos.x, touchPos.y, ripHeight), Quaternion.identity);
 							if (SoundEffectsHelper.Instance != null)
 							{
 								SoundEffectsHelper.Instance.MakeDripSound();
 							}
-							if (this.finger2 != null)
+							if (finger2 != null)
 							{
-								UnityEngine.Object.Destroy(this.finger2.gameObject);
+								Destroy(finger2.gameObject);
 							}
 						}
 					}
@@ -219,9 +219,9 @@ public class inputScript : MonoBehaviour
 							menuScript.menuInstance.isFadeOut = true;
 							// isAnimating keeps repeated taps from starting overlapping zoom
 							// tweens.
-							if (!this.isAnimating)
+							if (!isAnimating)
 							{
-								base.StartCoroutine(this.MenuZoom(new Vector3(0f, 0f, this.zoomDist)));
+								StartCoroutine(MenuZoom(new Vector3(0f, 0f, zoomDist)));
 							}
 						}
 					}
@@ -245,19 +245,19 @@ public class inputScript : MonoBehaviour
 								// page 4.
 								if (levelScript.levelInstance.maxLevel <= 20)
 								{
-									inputScript.mapChoice = 1;
+									mapChoice = 1;
 								}
 								else if (levelScript.levelInstance.maxLevel > 20 && levelScript.levelInstance.maxLevel <= 40)
 								{
-									inputScript.mapChoice = 2;
+									mapChoice = 2;
 								}
 								else if (levelScript.levelInstance.maxLevel > 40 && levelScript.levelInstance.maxLevel <= 60)
 								{
-									inputScript.mapChoice = 3;
+									mapChoice = 3;
 								}
 								else if (levelScript.levelInstance.maxLevel > 60)
 								{
-									inputScript.mapChoice = 4;
+									mapChoice = 4;
 								}
 								AutoFade.inst.LoadLevel("level_select", 3f, 0.5f, Color.black);
 							}
@@ -267,39 +267,39 @@ public class inputScript : MonoBehaviour
 				else if (menuScript.menuInstance.isSelect)
 				{
 					SoundEffectsHelper.Instance.MakeClick();
-					if (!inputScript.isMapZoomed)
+					if (!isMapZoomed)
 					{
 						// Map input is ignored while a slide or zoom is still running.
-						if (!inputScript.mapMove && !inputScript.mapMoveBack && !inputScript.mapZoom)
+						if (!mapMove && !mapMoveBack && !mapZoom)
 						{
 							// A right-edge tap moves to the next page, and a left-edge tap moves
 							// to the previous one. At page 4 the right edge, or at page 1 the left
 							// edge, goes back to the menu.
-							if (inputScript.mapChoice < 4 && inputScript.mapChoice >= 1 && touchPos.x >= 3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
+							if (mapChoice < 4 && mapChoice >= 1 && touchPos.x >= 3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !isMapZoomed)
 							{
-								inputScript.mapChoice++;
-								inputScript.mapMove = true;
+								mapChoice++;
+								mapMove = true;
 								menuScript.menuInstance.isFadeIn = false;
 								menuScript.menuInstance.isFadeOut = true;
 							}
-							else if (inputScript.mapChoice <= 4 && inputScript.mapChoice > 1 && touchPos.x <= -3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
+							else if (mapChoice <= 4 && mapChoice > 1 && touchPos.x <= -3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !isMapZoomed)
 							{
-								inputScript.mapChoice--;
-								inputScript.mapMoveBack = true;
+								mapChoice--;
+								mapMoveBack = true;
 								menuScript.menuInstance.isFadeIn = false;
 								menuScript.menuInstance.isFadeOut = true;
 							}
-							else if (inputScript.mapChoice == 1 && touchPos.x <= -3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
+							else if (mapChoice == 1 && touchPos.x <= -3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !isMapZoomed)
 							{
 								AutoFade.inst.LoadLevel("menu", 0.5f, 2.5f, Color.black);
 							}
-							else if (inputScript.mapChoice == 4 && touchPos.x >= 3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !inputScript.isMapZoomed)
+							else if (mapChoice == 4 && touchPos.x >= 3.5f && touchPos.y >= -1f && touchPos.y <= 1f && !isMapZoomed)
 							{
 								AutoFade.inst.LoadLevel("menu", 0.5f, 2.5f, Color.black);
 							}
 							else
 							{
-								inputScript.mapZoom = true;
+								mapZoom = true;
 							}
 						}
 					}
@@ -307,7 +307,7 @@ public class inputScript : MonoBehaviour
 					{
 						if (touchPos.y >= 2f)
 						{
-							inputScript.mapZoom = true;
+							mapZoom = true;
 						}
 						RaycastHit raycastHit;
 						// This uses a 3D raycast from Input.mousePosition, not the touch position,
@@ -318,7 +318,7 @@ public class inputScript : MonoBehaviour
 							if (tile != null && tile.isOk)
 							{
 								tile.isEnded = true;
-								inputScript.isChoice = true;
+								isChoice = true;
 								levelScript.isChallenge = false;
 								// Levels 20, 40 and 60 open a story scene, and 21 and 41 open a
 								// tutorial the first time. Any other level loads its build index
@@ -375,17 +375,16 @@ public class inputScript : MonoBehaviour
 	/// </summary>
 	private IEnumerator MenuZoom(Vector3 zoom)
 	{
-		this.isAnimating = true;
+		isAnimating = true;
 		heartScript.hInst.HideBack();
 		List<Vector3> path = new List<Vector3>();
-		path.Add(base.transform.position);
+		path.Add(transform.position);
 		path.Add(zoom);
 		GoSpline goSpline = new GoSpline(path, false);
-		yield return base.StartCoroutine(Go.to(base.transform, 0.5f, new GoTweenConfig().positionPath(goSpline, false, GoLookAtType.None, null).setEaseType(GoEaseType.Linear)).waitForCompletion());
+		yield return StartCoroutine(Go.to(transform, 0.5f, new GoTweenConfig().positionPath(goSpline).setEaseType(GoEaseType.Linear)).waitForCompletion());
 		menuScript.menuInstance.isLevelMenu = false;
 		menuScript.menuInstance.isLevelPlay = true;
-		this.isAnimating = false;
-		yield break;
+		isAnimating = false;
 	}
 
 	public GameObject Ripple;

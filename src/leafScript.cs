@@ -10,74 +10,74 @@ public class leafScript : MonoBehaviour
 {
 	private void Start()
 	{
-		this._scene = SceneManager.GetActiveScene();
-		this.brakeLeaf = 60f;
-		this.brake2 = 2f;
-		if (this._scene.name == "level_2-10" || this._scene.name == "level_2-11" || this._scene.name == "level_2-12")
+		_scene = SceneManager.GetActiveScene();
+		brakeLeaf = 60f;
+		brake2 = 2f;
+		if (_scene.name == "level_2-10" || _scene.name == "level_2-11" || _scene.name == "level_2-12")
 		{
-			this.speed = 150f;
+			speed = 150f;
 		}
-		else if (this._scene.name == "level_2-13")
+		else if (_scene.name == "level_2-13")
 		{
-			this.speed = 75f;
-			this.brake2 = 10f;
+			speed = 75f;
+			brake2 = 10f;
 		}
-		else if (this._scene.name == "level_2-14" || this._scene.name == "level_3-16")
+		else if (_scene.name == "level_2-14" || _scene.name == "level_3-16")
 		{
-			this.speed = 60f;
+			speed = 60f;
 		}
-		else if (this._scene.name == "level_3-11")
+		else if (_scene.name == "level_3-11")
 		{
-			this.speed = 5f;
+			speed = 5f;
 		}
 		else
 		{
-			this.speed = 10f;
+			speed = 10f;
 		}
 		// Direction points toward the origin, so leaves drift across the screen from whichever
 		// side they spawn on.
-		if (base.transform.position.x > 0f)
+		if (transform.position.x > 0f)
 		{
-			this.Xdir = -1f;
+			Xdir = -1f;
 		}
 		else
 		{
-			this.Xdir = 1f;
+			Xdir = 1f;
 		}
-		if (base.transform.position.y > 0f)
+		if (transform.position.y > 0f)
 		{
-			this.Ydir = -1f;
+			Ydir = -1f;
 		}
 		else
 		{
-			this.Ydir = 1f;
+			Ydir = 1f;
 		}
 		// The integer Range excludes 30, so leafInt is 10 to 29. For example, with speed 10,
 		// leafInt 20, brakeLeaf 60 and brake2 2, the default vertical speed is 10·20/120 ≈ 1.67.
-		this.leafInt = UnityEngine.Random.Range(10, 30);
-		if (this.isCurrent2)
+		leafInt = UnityEngine.Random.Range(10, 30);
+		if (isCurrent2)
 		{
-			this.leafSpeed = new Vector2(this.speed * this.Xdir * this.leafInt / this.brakeLeaf, 0f);
+			leafSpeed = new Vector2(speed * Xdir * leafInt / brakeLeaf, 0f);
 		}
-		else if (this.isCurrent3)
+		else if (isCurrent3)
 		{
-			this.leafSpeed = new Vector2(this.speed * this.leafInt / this.brakeLeaf, this.speed * this.Ydir * this.leafInt / this.brakeLeaf);
+			leafSpeed = new Vector2(speed * leafInt / brakeLeaf, speed * Ydir * leafInt / brakeLeaf);
 		}
-		else if (this.isCurrent4)
+		else if (isCurrent4)
 		{
-			this.leafSpeed = new Vector2(-this.speed * this.leafInt / this.brakeLeaf, this.speed * this.Ydir * this.leafInt / this.brakeLeaf);
+			leafSpeed = new Vector2(-speed * leafInt / brakeLeaf, speed * Ydir * leafInt / brakeLeaf);
 		}
 		else
 		{
-			this.leafSpeed = new Vector2(0f, this.speed * this.Ydir * this.leafInt / (this.brakeLeaf * this.brake2));
+			leafSpeed = new Vector2(0f, speed * Ydir * leafInt / (brakeLeaf * brake2));
 		}
 	}
 
 	private void Update()
 	{
-		if (base.transform.position.y <= -7f || base.transform.position.y >= 7f || base.transform.position.x <= -10f || base.transform.position.x >= 11.6f)
+		if (transform.position.y <= -7f || transform.position.y >= 7f || transform.position.x <= -10f || transform.position.x >= 11.6f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -86,62 +86,62 @@ public class leafScript : MonoBehaviour
 		// With curNum 0 the velocity is set directly every step. With other values leafSpeed is
 		// used as a force, applied only while that current's isCurNMove flag is on, so speed
 		// builds up over time.
-		if (this.curNum == 0)
+		if (curNum == 0)
 		{
-			base.GetComponent<Rigidbody>().velocity = this.leafSpeed;
+			GetComponent<Rigidbody>().velocity = leafSpeed;
 		}
-		else if (this.curNum == 1)
+		else if (curNum == 1)
 		{
 			if (menuScript.menuInstance.isCur1Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 2)
+		else if (curNum == 2)
 		{
 			if (menuScript.menuInstance.isCur2Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 3)
+		else if (curNum == 3)
 		{
 			if (menuScript.menuInstance.isCur3Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 4)
+		else if (curNum == 4)
 		{
 			if (menuScript.menuInstance.isCur4Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 5)
+		else if (curNum == 5)
 		{
 			if (menuScript.menuInstance.isCur5Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 6)
+		else if (curNum == 6)
 		{
 			if (menuScript.menuInstance.isCur6Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 7)
+		else if (curNum == 7)
 		{
 			if (menuScript.menuInstance.isCur7Move)
 			{
-				base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+				GetComponent<Rigidbody>().AddForce(leafSpeed);
 			}
 		}
-		else if (this.curNum == 8 && menuScript.menuInstance.isCur8Move)
+		else if (curNum == 8 && menuScript.menuInstance.isCur8Move)
 		{
-			base.GetComponent<Rigidbody>().AddForce(this.leafSpeed);
+			GetComponent<Rigidbody>().AddForce(leafSpeed);
 		}
 	}
 
