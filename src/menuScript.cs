@@ -681,6 +681,8 @@ public class menuScript : MonoBehaviour
     ribbonCount = 0;
     int levelIndex = 0;
 
+    // Cygnets count from indices 0 to 60 only, ribbons for every index in bestCyg, so bonus
+    // levels add ribbons but no cygnets.
     foreach (int bestCyg in levelScript.levelInstance.bestCyg)
     {
         if (levelIndex < 61)
@@ -1232,8 +1234,6 @@ public class menuScript : MonoBehaviour
 
         if (weatherSys != null)
         {
-          // The loop counts in this order: cygnets from indices 0 to 60 only, then ribbons for
-          // every index in bestCyg. Bonus levels therefore add ribbons but no cygnets.
           weatherSys.SetActive(false);
         }
 
