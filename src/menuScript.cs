@@ -13,7 +13,7 @@ public class menuScript : MonoBehaviour
   public GameObject rock1, rock2, rock3, rock4, plant1, plant2;  // For spawning
   private GameObject spawnOb, weatherSys;           // Spawned object and weather effects
   public GameObject topBorder, botBorder;
-  private float scrH, scrW, scrS, scrJ, GUIadjustX, GUIadjustY;
+  private float scrH, scrW, scrX, scrY, GUIadjustX, GUIadjustY;
   private float titleLabelW, titleLabelH;           // Screen size variables
   private int titleFontSize, guiFontSize, guiChapterSize, guiMenuSize, guiLabelSize, guiTutSize;  // GUI font sizes
   private Rect addButton, addLabel, timeButton, nextButton, nextLabel, timeLabel; // Mini-Buttons
@@ -610,38 +610,38 @@ public class menuScript : MonoBehaviour
 
     scrW = Screen.width / GUIadjustX;
     scrH = Screen.height / GUIadjustY;
-    // scrS and scrJ centre the scaled area on the screen. A width of 1920 with GUIadjustX 1.5
-    // gives scrW 1280 and scrS 320.
-    scrS = (Screen.width - scrW) / 2f;
-    scrJ = (Screen.height - scrH) / 2f;
+    // scrX and scrY centre the scaled area on the screen. A width of 1920 with GUIadjustX 1.5
+    // gives scrW 1280 and scrX 320.
+    scrX = (Screen.width - scrW) / 2f;
+    scrY = (Screen.height - scrH) / 2f;
 
     // GUI rectangles
-    centreRect = new Rect(scrW/2f - 1.5f*titleLabelW/2f + scrS, scrH/2f - 1.5f*titleLabelH/2f + scrJ, titleLabelW*1.5f, titleLabelH*1.5f);
-    bottomCentreRect = new Rect(scrW/2f - titleLabelW + scrS, 15f*scrH/16f - titleLabelH/2f + scrJ, titleLabelW*2f, titleLabelH);
-    topCentreRect = new Rect(scrW/2f - titleLabelW + scrS, 1f*scrH/8f - titleLabelH/2f + scrJ, titleLabelW*2f, titleLabelH);
-    lessTopCentreRect = new Rect(scrW/2f - titleLabelW + scrS, 1.75f*scrH/8f - titleLabelH/2f + scrJ, titleLabelW*2f, titleLabelH);
-    boxRect = new Rect(14.5f*scrW/16f - titleLabelW/6f + scrS, 0.6f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/3f, titleLabelH/3f);
-    addButton2 = new Rect(1f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    redRect = new Rect(1.3f*scrW/2f - titleLabelW/2f + scrS, 1.35f*scrH/4f - titleLabelH/2f + scrJ, titleLabelW, titleLabelH);
-    greenRect = new Rect(1.3f*scrW/2f - titleLabelW/2f + scrS, 2.25f*scrH/4f - titleLabelH/2f + scrJ, titleLabelW, titleLabelH);
-    blueRect = new Rect(1.3f*scrW/2f - titleLabelW/2f + scrS, 3.15f*scrH/4f - titleLabelH/2f + scrJ, titleLabelW, titleLabelH);
-    topRightRect = new Rect(15.5f*scrW/16f - titleLabelW/4f + scrS, 0.5f*scrH/8f - titleLabelH/4f + scrJ, titleLabelW/2f, titleLabelH/2f);
+    centreRect = new Rect(scrW/2f - 1.5f*titleLabelW/2f + scrX, scrH/2f - 1.5f*titleLabelH/2f + scrY, titleLabelW*1.5f, titleLabelH*1.5f);
+    bottomCentreRect = new Rect(scrW/2f - titleLabelW + scrX, 15f*scrH/16f - titleLabelH/2f + scrY, titleLabelW*2f, titleLabelH);
+    topCentreRect = new Rect(scrW/2f - titleLabelW + scrX, 1f*scrH/8f - titleLabelH/2f + scrY, titleLabelW*2f, titleLabelH);
+    lessTopCentreRect = new Rect(scrW/2f - titleLabelW + scrX, 1.75f*scrH/8f - titleLabelH/2f + scrY, titleLabelW*2f, titleLabelH);
+    boxRect = new Rect(14.5f*scrW/16f - titleLabelW/6f + scrX, 0.6f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/3f, titleLabelH/3f);
+    addButton2 = new Rect(1f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    redRect = new Rect(1.3f*scrW/2f - titleLabelW/2f + scrX, 1.35f*scrH/4f - titleLabelH/2f + scrY, titleLabelW, titleLabelH);
+    greenRect = new Rect(1.3f*scrW/2f - titleLabelW/2f + scrX, 2.25f*scrH/4f - titleLabelH/2f + scrY, titleLabelW, titleLabelH);
+    blueRect = new Rect(1.3f*scrW/2f - titleLabelW/2f + scrX, 3.15f*scrH/4f - titleLabelH/2f + scrY, titleLabelW, titleLabelH);
+    topRightRect = new Rect(15.5f*scrW/16f - titleLabelW/4f + scrX, 0.5f*scrH/8f - titleLabelH/4f + scrY, titleLabelW/2f, titleLabelH/2f);
 
     // Mini-Buttons
-    addButton = new Rect(7f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    timeButton = new Rect(9f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    addLabel = new Rect(7f*scrW/16f - titleLabelW/8f + scrS, 1.5f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/4f, titleLabelH/4.5f);
-    timeLabel = new Rect(9f*scrW/16f - titleLabelW/8f + scrS, 1.5f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/4f, titleLabelH/4.5f);
-    nextButton = new Rect(14.5f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    nextLabel = new Rect(14.5f*scrW/16f - titleLabelW/8f + scrS, 1.5f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/4f, titleLabelH/4.5f);
-    winButton1 = new Rect(6f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    winLabel1 = new Rect(6f*scrW/16f - titleLabelW/8f + scrS, 1.5f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/4f, titleLabelH/4.5f);
-    winButton2 = new Rect(8f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    winLabel2 = new Rect(8f*scrW/16f - titleLabelW/8f + scrS, 1.5f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/4f, titleLabelH/4.5f);
-    winButton3 = new Rect(10f*scrW/16f - titleLabelW/12f + scrS, 0.75f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/6f, titleLabelH/4.5f);
-    winLabel3 = new Rect(10f*scrW/16f - titleLabelW/8f + scrS, 1.5f*scrH/8f - titleLabelH/9f + scrJ, titleLabelW/4f, titleLabelH/4.5f);
-    bottomLeftRect = new Rect(1f*scrW/16f - titleLabelW/2f + scrS, 8f*scrH/16f - titleLabelH/2f + scrJ, titleLabelW, titleLabelH);
-    bottomRightRect = new Rect(15f*scrW/16f - titleLabelW/2f + scrS, 8f*scrH/16f - titleLabelH/2f + scrJ, titleLabelW, titleLabelH);
+    addButton = new Rect(7f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    timeButton = new Rect(9f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    addLabel = new Rect(7f*scrW/16f - titleLabelW/8f + scrX, 1.5f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/4f, titleLabelH/4.5f);
+    timeLabel = new Rect(9f*scrW/16f - titleLabelW/8f + scrX, 1.5f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/4f, titleLabelH/4.5f);
+    nextButton = new Rect(14.5f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    nextLabel = new Rect(14.5f*scrW/16f - titleLabelW/8f + scrX, 1.5f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/4f, titleLabelH/4.5f);
+    winButton1 = new Rect(6f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    winLabel1 = new Rect(6f*scrW/16f - titleLabelW/8f + scrX, 1.5f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/4f, titleLabelH/4.5f);
+    winButton2 = new Rect(8f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    winLabel2 = new Rect(8f*scrW/16f - titleLabelW/8f + scrX, 1.5f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/4f, titleLabelH/4.5f);
+    winButton3 = new Rect(10f*scrW/16f - titleLabelW/12f + scrX, 0.75f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/6f, titleLabelH/4.5f);
+    winLabel3 = new Rect(10f*scrW/16f - titleLabelW/8f + scrX, 1.5f*scrH/8f - titleLabelH/9f + scrY, titleLabelW/4f, titleLabelH/4.5f);
+    bottomLeftRect = new Rect(1f*scrW/16f - titleLabelW/2f + scrX, 8f*scrH/16f - titleLabelH/2f + scrY, titleLabelW, titleLabelH);
+    bottomRightRect = new Rect(15f*scrW/16f - titleLabelW/2f + scrX, 8f*scrH/16f - titleLabelH/2f + scrY, titleLabelW, titleLabelH);
 
     heartScript.hInst.UpdateHearts(0);
   }// Start() ---------------------------------------------------

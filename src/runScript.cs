@@ -45,11 +45,11 @@ public class runScript : MonoBehaviour {
     private string storeName;
     string musicText;
     string soundText;
-    string Text1;
-    string Text2;
-    string Text3;
-    string Text4;
-    string Text5;
+    string song1Link;
+    string song2Link;
+    string song3Link;
+    string moreLink;
+    string rateLink;
     string Text6;
 
     void Start()
@@ -74,11 +74,11 @@ public class runScript : MonoBehaviour {
 
         shopName = "google play";
         storeName = "google play games";
-        Text1 = "market://search?q=unfold+alex+harlow";
-        Text2 = "market://search?q=ruse+alex+harlow";
-        Text3 = "market://search?q=secret+cure+alex+harlow";
-        Text4 = "market://details?id=com.example.pirates";
-        Text5 = "market://details?id=com.example.ripple";
+        song1Link = "market://search?q=unfold+alex+harlow";
+        song2Link = "market://search?q=ruse+alex+harlow";
+        song3Link = "market://search?q=secret+cure+alex+harlow";
+        moreLink = "market://details?id=com.example.pirates";
+        rateLink = "market://details?id=com.example.ripple";
 
         // A scalingFact of 1 or less compresses the vertical layout. Above 1, the horizontal
         // layout is compressed and the panel is enlarged by 20%.
@@ -184,16 +184,16 @@ public class runScript : MonoBehaviour {
         GUI.skin.label.fontSize = slideFont;
 
         if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW/2), H2 - (slideH/9), slideW/6, slideH/4.5f), ""))
-        { Application.OpenURL(Text1); }
+        { Application.OpenURL(song1Link); }
         GUI.Label(new Rect(thisPos.x - 1.5f*(slideW/2) + slideW/2.75F, H2 - (slideH/4), slideW*1.5f, slideH/2), "search "+shopName+" for soundtrack song 1\n\t    'unfold'");
 
         if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H3 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
-        { Application.OpenURL(Text2); }
+        { Application.OpenURL(song2Link); }
         GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H3 - (slideH / 4), slideW * 1.5f, slideH / 2), "search " + shopName + " for soundtrack song 2\n\t      'ruse'");
 
         if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H4 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
         {
-            Application.OpenURL(Text3);
+            Application.OpenURL(song3Link);
         }
         GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H4 - (slideH / 4), slideW * 1.5f, slideH / 2), "search " + shopName + " for soundtrack song 3\n\t'secret cure'");
 
@@ -250,7 +250,7 @@ public class runScript : MonoBehaviour {
         if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H1 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
         {
             SoundEffectsHelper.Instance.MakeClick();
-            Application.OpenURL(Text4);
+            Application.OpenURL(moreLink);
         }
         GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H1 - (slideH / 4), slideW * 1.5f, slideH / 2), "see more by example studio");
 
@@ -259,7 +259,7 @@ public class runScript : MonoBehaviour {
         if (GUI.Button(new Rect(thisPos.x - (slideW / 12) - (slideW / 2), H0 - (slideH / 9), slideW / 6, slideH / 4.5f), ""))
         {
             SoundEffectsHelper.Instance.MakeClick();
-            Application.OpenURL(Text5);
+            Application.OpenURL(rateLink);
         }
 
         GUI.Label(new Rect(thisPos.x - 1.5f * (slideW / 2) + slideW / 2.75F, H0 - (slideH / 4), slideW * 1.5f, slideH / 2), "please rate legend of lir");
