@@ -40,9 +40,9 @@ public class iceScript : MonoBehaviour
 		if (transform.tag == "ice2" && menuScript.menuInstance.isBroken2)
 		{
 			shrinkRate += 0.00025f;
-			Color color2 = ice.color;
-			color2.a -= shrinkRate;
-			ice.color = color2;
+			Color color = ice.color;
+			color.a -= shrinkRate;
+			ice.color = color;
 			if (ice.color.a <= 0f)
 			{
 				Destroy(gameObject);
@@ -56,9 +56,9 @@ public class iceScript : MonoBehaviour
 		if (transform.tag == "ice3" && menuScript.menuInstance.isBroken3)
 		{
 			shrinkRate += 0.00025f;
-			Color color3 = ice.color;
-			color3.a -= shrinkRate;
-			ice.color = color3;
+			Color color = ice.color;
+			color.a -= shrinkRate;
+			ice.color = color;
 			if (ice.color.a <= 0f)
 			{
 				Destroy(gameObject);
@@ -72,9 +72,9 @@ public class iceScript : MonoBehaviour
 		if (transform.tag == "ice4" && menuScript.menuInstance.isBroken4)
 		{
 			shrinkRate += 0.00025f;
-			Color color4 = ice.color;
-			color4.a -= shrinkRate;
-			ice.color = color4;
+			Color color = ice.color;
+			color.a -= shrinkRate;
+			ice.color = color;
 			if (ice.color.a <= 0f)
 			{
 				Destroy(gameObject);
@@ -88,9 +88,9 @@ public class iceScript : MonoBehaviour
 		if (transform.tag == "ice5" && menuScript.menuInstance.isBroken5)
 		{
 			shrinkRate += 0.00025f;
-			Color color5 = ice.color;
-			color5.a -= shrinkRate;
-			ice.color = color5;
+			Color color = ice.color;
+			color.a -= shrinkRate;
+			ice.color = color;
 			if (ice.color.a <= 0f)
 			{
 				Destroy(gameObject);
@@ -104,9 +104,9 @@ public class iceScript : MonoBehaviour
 		if (transform.tag == "ice6" && menuScript.menuInstance.isBroken6)
 		{
 			shrinkRate += 0.00025f;
-			Color color6 = ice.color;
-			color6.a -= shrinkRate;
-			ice.color = color6;
+			Color color = ice.color;
+			color.a -= shrinkRate;
+			ice.color = color;
 			if (ice.color.a <= 0f)
 			{
 				Destroy(gameObject);

@@ -334,14 +334,14 @@ public class selectScript : MonoBehaviour
             if (cygCount < levelScript.secondBoss)
             {
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tC1 = levelScript.secondBoss - cygCount;
-                if (tC1 > 1)
+                int tC = levelScript.secondBoss - cygCount;
+                if (tC > 1)
                 {
-                    tempCygText = tC1.ToString() + " more cygnets\nrequired";
+                    tempCygText = tC.ToString() + " more cygnets\nrequired";
                 }
-                else if (tC1 == 1)
+                else if (tC == 1)
                 {
-                    tempCygText = tC1.ToString() + " more cygnet\nrequired";
+                    tempCygText = tC.ToString() + " more cygnet\nrequired";
                 }
 
                 GUI.Label(new Rect(thisPos.x - (Screen.width / 20), Screen.height - thisPos.y - (Screen.width / 20), Screen.width / 10, Screen.width / 10), tempCygText);
@@ -352,14 +352,14 @@ public class selectScript : MonoBehaviour
             if (cygCount < levelScript.thirdBoss)
             {
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tC2 = levelScript.thirdBoss - cygCount;
-                if (tC2 > 1)
+                int tC = levelScript.thirdBoss - cygCount;
+                if (tC > 1)
                 {
-                    tempCygText = tC2.ToString() + " more cygnets\nrequired";
+                    tempCygText = tC.ToString() + " more cygnets\nrequired";
                 }
-                else if (tC2 == 1)
+                else if (tC == 1)
                 {
-                    tempCygText = tC2.ToString() + " more cygnet\nrequired";
+                    tempCygText = tC.ToString() + " more cygnet\nrequired";
                 }
 
                 GUI.Label(new Rect(thisPos.x - (Screen.width / 20), Screen.height - thisPos.y - (Screen.width / 20), Screen.width / 10, Screen.width / 10), tempCygText);
@@ -393,14 +393,14 @@ public class selectScript : MonoBehaviour
                 GUI.skin = selGUI2;
                 GUI.skin.label.alignment = TextAnchor.MiddleCenter;
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tRb1 = 40 - ribCount;
-                if (tRb1 > 1)
+                int tRb = 40 - ribCount;
+                if (tRb > 1)
                 {
-                    tempCygText = tRb1.ToString() + " more ribbons\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbons\nrequired";
                 }
-                else if (tRb1 == 1)
+                else if (tRb == 1)
                 {
-                    tempCygText = tRb1.ToString() + " more ribbon\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbon\nrequired";
                 }
 
                 GUI.Label(new Rect(thisPos.x - (Screen.width / 20), Screen.height - thisPos.y - (Screen.width / 20), Screen.width / 10, Screen.width / 10), tempCygText);
@@ -413,14 +413,14 @@ public class selectScript : MonoBehaviour
                 GUI.skin = selGUI2;
                 GUI.skin.label.alignment = TextAnchor.MiddleCenter;
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tRb2 = 50 - ribCount;
-                if (tRb2 > 1)
+                int tRb = 50 - ribCount;
+                if (tRb > 1)
                 {
-                    tempCygText = tRb2.ToString() + " more ribbons\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbons\nrequired";
                 }
-                else if (tRb2 == 1)
+                else if (tRb == 1)
                 {
-                    tempCygText = tRb2.ToString() + " more ribbon\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbon\nrequired";
                 }
 
                 GUI.Label(new Rect(thisPos.x - (Screen.width / 20), Screen.height - thisPos.y - (Screen.width / 20), Screen.width / 10, Screen.width / 10), tempCygText);
@@ -433,14 +433,14 @@ public class selectScript : MonoBehaviour
                 GUI.skin = selGUI2;
                 GUI.skin.label.alignment = TextAnchor.MiddleCenter;
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tRb3 = 60 - ribCount;
-                if (tRb3 > 1)
+                int tRb = 60 - ribCount;
+                if (tRb > 1)
                 {
-                    tempCygText = tRb3.ToString() + " more ribbons\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbons\nrequired";
                 }
-                else if (tRb3 == 1)
+                else if (tRb == 1)
                 {
-                    tempCygText = tRb3.ToString() + " more ribbon\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbon\nrequired";
                 }
 
                 GUI.Label(new Rect(thisPos.x - (Screen.width / 20), Screen.height - thisPos.y - (Screen.width / 20), Screen.width / 10, Screen.width / 10), tempCygText);
@@ -453,14 +453,14 @@ public class selectScript : MonoBehaviour
                 GUI.skin = selGUI2;
                 GUI.skin.label.alignment = TextAnchor.MiddleCenter;
                 GUI.skin.label.fontSize = (int)((selFont / 1.5f));
-                int tRb4 = 70 - ribCount;
-                if (tRb4 > 1)
+                int tRb = 70 - ribCount;
+                if (tRb > 1)
                 {
-                    tempCygText = tRb4.ToString() + " more ribbons\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbons\nrequired";
                 }
-                else if (tRb4 == 1)
+                else if (tRb == 1)
                 {
-                    tempCygText = tRb4.ToString() + " more ribbon\nrequired";
+                    tempCygText = tRb.ToString() + " more ribbon\nrequired";
                 }
 
                 GUI.Label(new Rect(thisPos.x - (Screen.width / 20), Screen.height - thisPos.y - (Screen.width / 20), Screen.width / 10, Screen.width / 10), tempCygText);
